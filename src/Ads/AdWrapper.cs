@@ -1,21 +1,18 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
-using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.Gms.Ads;
 using Android.Gms.Ads.Reward;
 using PRIROVEX.Storage;
 using System;
-using dorlatix.GAndroid;
-using dorlatix.GAndroid.Ads;
+using dj.GAndroid;
 using Com.Applovin.Mediation.Adapters;
 using Java.Lang;
 using Com.Applovin.Sdk;
 using Android.Util;
 using Com.Google.Ads.Mediation.Chartboost;
-using Android.Content.Pm;
 
 namespace Ads
 {

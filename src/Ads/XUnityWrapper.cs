@@ -195,4 +195,13 @@ namespace Ads
             return AdState == UnityRewardAdState.VideoDone;
         }
     }
+
+    public enum UnityRewardAdState
+    {
+        None,
+        VideoReady,
+        HasError,
+        SkippedPlayback,
+        VideoDone,
+    }
 }

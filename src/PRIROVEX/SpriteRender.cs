@@ -51,7 +51,7 @@ namespace PRIROVEX
                     break;
             }
             // Scale is always uniform on both axes.
-            spriteBatch.Draw(sprite.SourceImg, position, null, sprite.SourceRect, origin, rotation, new Vector2(scale, scale), color, spriteEffects, layerDepth);
+            spriteBatch.Draw(sprite.SourceImg, position, sprite.SourceRect, color ?? Color.White, rotation, origin, new Vector2(scale, scale), spriteEffects, layerDepth);
         }
     }
 

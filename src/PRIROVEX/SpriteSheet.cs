@@ -179,4 +179,12 @@ namespace PRIROVEX
             }
         }
     }
+
+    /// <summary>
+    /// Format of an atlas description file.
+    /// </summary>
+    public enum sheetType
+    {
+        TexturePacker,
+    }
 }

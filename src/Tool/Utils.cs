@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 namespace Tool {
-    public class Utils {
+    public static class Utils {
         // Converts ANGLE Degree => RADIAN
         public static double DegreeToRadian(double angle) {
             return System.Math.PI * angle / 180.0;
@@ -61,7 +61,7 @@ namespace Tool {
             spriteBatch.DrawString(font, texte, position, color);
         }
 
-        public static void DrawStringCenterInRectangle(SpriteBatch spriteBatch, SpriteFont font, string texte, Rectangle r, Color color) {
+        public static void DrawStringCenterInRectangle(this SpriteBatch spriteBatch, SpriteFont font, string texte, Rectangle r, Color color) {
             if (texte == null)
                 return;
 

@@ -565,4 +565,21 @@ namespace PRIROVEX.Peripherals {
     }
 
 
+
+    public enum MouseButtons {
+        LeftButton,
+        MiddleButton,
+        RightButton,
+        ExtraButton1,
+        ExtraButton2,
+    }
+
+    [System.Flags]
+    public enum MouseGestureType {
+        None = 0,
+        LeftClick = 1,
+        Move = 2,
+        FreeDrag = 4,
+        DragComplete = 8,
+    }
 }

@@ -481,4 +481,22 @@ namespace PRIROVEX.Peripherals
 
         #endregion
     }
+
+    public enum GamePadButtons
+    {
+        A,
+        B,
+        X,
+        Y,
+        Start,
+        Back,
+        Up,
+        Down,
+        Left,
+        Right,
+        LeftShoulder,
+        RightShoulder,
+        LeftTrigger,
+        RightTrigger,
+    }
 }

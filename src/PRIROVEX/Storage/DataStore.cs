@@ -301,7 +301,7 @@ namespace PRIROVEX.Storage
 
         private static bool IsolatedStorageFileExists(string name)
         {
-            using (IsolatedStorageFile iso = IsolatedStorageFile.GetUserStoreForDomain())
+            using (IsolatedStorageFile iso = IsolatedStorageFile.GetStore(IsolatedStorageScope.Assembly | IsolatedStorageScope.User, null, null))
             {
                 return iso.FileExists(name);
             }

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PRIROVEX.Helpers;
+using MathF = PRIROVEX.Helpers.MathF;
 
 namespace zaldeZo.EndAnimation
 {

@@ -3,6 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using PRIROVEX.Helpers;
+using MathF = PRIROVEX.Helpers.MathF;
 
 namespace zaldeZo.EndAnimation
 {

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using PRIROVEX;
-using PRIROVEX.AtlasManager;
 using GameStateManagement;
 
 using PRIROVEX.Peripherals;

@@ -9,7 +9,6 @@ using PRIROVEX.Storage;
 
 using zaldeZo.Gui.join.LevelManagement;
 
-using zaldeZo.Gui.mainmenu;
 
 using GameStateManagement;
 using zaldeZo.Audio;

@@ -1,10 +1,5 @@
-using Android.Graphics;
 using zaldeZo.Audio;
 using zaldeZo.Gui.join.LevelManagement;
-using zaldeZo.Gui.mainmenu;
-using zaldeZo.LevelManagement;
-using zaldeZo.Managers.Maps;
-using zaldeZo.Managers.Maps.Level;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;

@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using PRIROVEX;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 using GameStateManagement;
 using System;
 

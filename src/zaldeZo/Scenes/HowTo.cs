@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 using Tool;
 using zaldeZo.Gui;
 

@@ -5,11 +5,11 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 using Tool;
 using zaldeZo.Gui;
 using zaldeZo.Scenes.Menus;
-using zaldeZo.Ads;
+using Ads;
 
 namespace zaldeZo.Scenes
 {

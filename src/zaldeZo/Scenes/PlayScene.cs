@@ -8,7 +8,7 @@ using Microsoft.Xna.Framework.Content;
 
 using PRIROVEX.Peripherals;
 using PRIROVEX.Storage;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 using StarLine.Engine.Simulator;
 using Tool;
 using zaldeZo.Scenes.Menus;

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System;
 using System.Linq;
-using PRIROVEX.AtlasManager;
 using PRIROVEX.Peripherals;
 
 namespace zaldeZo.Scenes

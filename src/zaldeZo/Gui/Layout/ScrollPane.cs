@@ -87,4 +87,15 @@ namespace zaldeZo.Gui.Layout
             View.Draw(spriteBatch);
         }
     }
+
+    /// <summary>
+    /// Loaded: the page in place; Visible: partly on screen; Useable: next to it; Destroyed: further.
+    /// </summary>
+    public enum SwipePaneState
+    {
+        Useable,
+        Loaded,
+        Visible,
+        Destroyed,
+    }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PRIROVEX.Helpers;
+using MathF = PRIROVEX.Helpers.MathF;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
@@ -536,5 +537,11 @@ namespace zaldeZo.Gui.Layout
 
 
         #endregion//
+    }
+
+    public enum ScrollDirection
+    {
+        Horizontal,
+        HorizontalAndVertical,
     }
 }

@@ -5,13 +5,11 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
-using PRIROVEX.Analytics;
 using PRIROVEX.Storage;
 using zaldeZo.Audio;
 using zaldeZo.EndAnimation;
 using PRIROVEX.Peripherals;
-using Peripheral;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 using Tool;
 
 namespace zaldeZo.Scenes.Menus

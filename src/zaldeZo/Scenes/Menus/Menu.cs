@@ -7,9 +7,8 @@ using Microsoft.Xna.Framework.Input.Touch;
 using PRIROVEX;
 using PRIROVEX.Peripherals;
 using zaldeZo.Gui;
-using zaldeZo.Ads;
+using Ads;
 using zaldeZo.Audio;
-using zaldeZo.Lang;
 using zaldeZo.Gui.Layout;
 
 

@@ -11,7 +11,7 @@ using GameStateManagement;
 using PRIROVEX.Peripherals;
 using Tool;
 using zaldeZo.Gui;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 using PRIROVEX.Analytics;
 using zaldeZo.Gui.join.LevelManagement;
 

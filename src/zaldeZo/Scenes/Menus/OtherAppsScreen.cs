@@ -6,7 +6,7 @@ using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Content;
 
 using PRIROVEX.Peripherals;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 
 using zaldeZo.Audio;
 using zaldeZo.EndAnimation;

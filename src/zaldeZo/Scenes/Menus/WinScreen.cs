@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using PRIROVEX;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 using PRIROVEX.DataManager;
 using PRIROVEX.Peripherals;
 using PRIROVEX.Scene;

@@ -5,9 +5,7 @@ using Microsoft.Xna.Framework.Input.Touch;
 
 using zaldeZo.Audio;
 
-using Various;
 using PRIROVEX;
-using PRIROVEX.AtlasManager;
 
 namespace zaldeZo.Gui.join.Anime
 {

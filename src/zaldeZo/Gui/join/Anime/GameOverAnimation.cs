@@ -1,5 +1,3 @@
-using zaldeZo.Tests;
-using PRIROVEX.AtlasManager;
 
 namespace zaldeZo.Gui.join.Anime
 {

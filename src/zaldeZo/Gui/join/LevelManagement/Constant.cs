@@ -1,3 +1,4 @@
+using zaldeZo.Gui.join.LevelManagement.LevelItems;
 using Microsoft.Xna.Framework;
 
 namespace zaldeZo.Gui.join.LevelManagement

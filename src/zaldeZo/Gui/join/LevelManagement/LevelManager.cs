@@ -7,7 +7,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input.Touch;
 using PRIROVEX;
-using PRIROVEX.AtlasManager;
+using static PRIROVEX.AtlasManager;
 using PRIROVEX.Gfx;
 using PRIROVEX.Peripherals;
 using PRIROVEX.State;

@@ -267,7 +267,7 @@ namespace zaldeZo.Gui.join.LevelManagement.LevelItems
         {
             ElapsedTime += gameTime.ElapsedGameTime.TotalMilliseconds;
             // anime le sprit de démarrage
-            float incrementpulse = (float)(14 * Math.Sin(Helpers.MathF.DegreeToRadian(ElapsedTime % 720) / 2) - 7);
+            float incrementpulse = (float)(14 * Math.Sin(PRIROVEX.Helpers.MathF.DegreeToRadian(ElapsedTime % 720) / 2) - 7);
             DrawingRectangle = Location;
             DrawingRectangle.Inflate(incrementpulse, incrementpulse);
         }
