@@ -35,8 +35,6 @@ namespace zaldeZo
             Components.Add(screenManager);
         }
 
-        public ScreenManager ScreenManager => screenManager;
-
         /// <summary>
         /// Runs after the screen manager has loaded its own content, so the first screen is
         /// added once the atlas it draws from is ready.
