@@ -68,7 +68,7 @@ namespace Doodle.Tests
             return screen;
         }
 
-        public InputHelper Mouse(Vector2 position, bool down, bool wasDown)
+        public InputHelper Mouse(Vector2 position, bool down, bool wasDown, Vector2? from = null)
         {
             var input = new InputHelper(Manager);
             var now = new MouseState((int)position.X, (int)position.Y, 0, down ? ButtonState.Pressed : ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
@@ -76,6 +76,7 @@ namespace Doodle.Tests
             input.mouseState.LastMouseState = before;
             input.mouseState.CurrentMouseState = now;
             typeof(MouseInput).GetField("currentMousePosition", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(input.mouseState, position);
+            typeof(MouseInput).GetField("prevMousePosition", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(input.mouseState, from ?? position);
             input.mouseState.dragging = down && wasDown;
             return input;
         }
@@ -96,11 +97,15 @@ namespace Doodle.Tests
         /// </summary>
         public void Drag(params Vector2[] points)
         {
-            Scene screen = Top;
-            screen.HandleInput(Mouse(points[0], true, false));
-            foreach (Vector2 p in points)
-                screen.HandleInput(Mouse(p, true, true));
-            screen.HandleInput(Mouse(points[points.Length - 1], false, true));
+            Drag(Top.HandleInput, points);
+        }
+
+        public void Drag(Action<InputHelper> handleInput, params Vector2[] points)
+        {
+            handleInput(Mouse(points[0], true, false));
+            for (int i = 0; i < points.Length; i++)
+                handleInput(Mouse(points[i], true, true, points[Math.Max(0, i - 1)]));
+            handleInput(Mouse(points[points.Length - 1], false, true));
         }
 
         public void PressKey(Keys key)
@@ -114,6 +119,7 @@ namespace Doodle.Tests
         public void Dispose()
         {
             Game.Dispose();
+            Directory.Delete(DataHome, true);
         }
     }
 

@@ -182,7 +182,7 @@ namespace zaldeZo.Scenes
 
 					// 160 is the last level. Reaching it switches to the end screen, but the code
 					// below still runs for this frame.
-					if (_currentLevelManager.Level == 160) {												
+					else if (_currentLevelManager.Level == 160) {												
 						ScreenSwitch.Load(ScreenManager, false, PlayerIndex.One, new GameEndedScreen());
 					} else {
 						NextContent = new ContentManager(ScreenManager.Game.Services, "Content");

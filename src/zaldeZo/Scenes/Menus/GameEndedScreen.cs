@@ -67,7 +67,7 @@ namespace zaldeZo.Scenes.Menus
 			PlayerIndex p;
 		
 			// Back is the only input. It returns to the main menu, and taps do nothing here.
-			if (input.IsNewButtonPress(Buttons.Back, ControllingPlayer, out p)) {
+			if (input.IsNewButtonPress(Buttons.Back, ControllingPlayer, out p) || input.IsNewKeyPress(Keys.Escape)) {
 				ScreenSwitch.Load(ScreenManager, false, PlayerIndex.One, new Menu());
 				return;
 			}	

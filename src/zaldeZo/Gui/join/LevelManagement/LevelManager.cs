@@ -357,7 +357,7 @@ namespace zaldeZo.Gui.join.LevelManagement
                             pickedCnt ++;
                             if (pickedCnt > 8)
                                 pickedCnt = 1;
-                            AudioEffectManager.PlayCollectStar(pickedCnt);
+                            AudioEffectManager.PlayCollectStar(pickedCnt - 1);
                         }
                     }
 
