@@ -136,6 +136,10 @@ namespace Android.App
 
         public void SetContentView(View view) => ContentView = view;
 
+        public bool IsFinishing { get; private set; }
+
+        public void Finish() => IsFinishing = true;
+
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
         protected virtual void OnResume() { }

@@ -24,6 +24,8 @@ namespace Com.Unity3d.Ads
         static readonly List<IUnityAdsListener> listeners = new List<IUnityAdsListener>();
         static readonly HashSet<string> ready = new HashSet<string>();
 
+        public static bool IsReady => ready.Count > 0;
+
         public static void AddListener(IUnityAdsListener listener) => listeners.Add(listener);
 
         public static void Initialize(Activity activity, string gameId, bool testMode)

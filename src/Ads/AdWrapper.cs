@@ -463,11 +463,11 @@ namespace Ads
             return rewardAdError;
         }
         /// <summary>
-        /// True once a video has started and then been closed. RewardVidCompleted is not consulted.
+        /// True once a video has started and then been closed before it was completed.
         /// </summary>
         public static bool RewardSkipped()
         {
-            if (rewardVidbegan && rewardClosed) return true;
+            if (rewardVidbegan && rewardClosed && !RewardVidCompleted) return true;
             return false;
         }
         public static void UnlockReward()
@@ -484,13 +484,14 @@ namespace Ads
 
 
         /// <summary>
-        /// Ads count as paused while the stored time is now or in the future. A reward at time T
-        /// pauses ads until T plus one hour.
+        /// Ads count as paused while the stored time is in the future, so the current time that
+        /// GetAdsPauseTime gives when none is stored never pauses them. A reward at time T pauses
+        /// ads until T plus one hour.
         /// </summary>
         public static bool isAdPaused()
         {
 
-            return (DataStore.GetAdsPauseTime() - DateTime.Now).TotalSeconds >= 0;
+            return (DataStore.GetAdsPauseTime() - DateTime.Now).TotalSeconds > 0;
         }
         /// <summary>
         /// Each call restarts the hour from now, so a second reward inside the hour does not stack

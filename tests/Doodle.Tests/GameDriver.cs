@@ -116,6 +116,18 @@ namespace Doodle.Tests
             Frames(25);
         }
 
+        /// <summary>
+        /// Android's Back key, as the game pad's Back button that the screens read.
+        /// </summary>
+        public void PressBack()
+        {
+            var input = new InputHelper(Manager);
+            var back = new GamePadState(new GamePadThumbSticks(), new GamePadTriggers(), new Microsoft.Xna.Framework.Input.GamePadButtons(Buttons.Back), new GamePadDPad());
+            typeof(PadInput).GetField("_currentGamePadState", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(input.GPad[0], back);
+            Top.HandleInput(input);
+            Frames(25);
+        }
+
         public void Dispose()
         {
             Game.Dispose();

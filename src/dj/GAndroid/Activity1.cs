@@ -76,6 +76,7 @@ namespace dj.GAndroid
             XUnityWrapper.Init();
             xApplovinWrapper.init();            
             AdWrapper.CreateInterstitialAd(ApplicationContext);
+            AdWrapper.CreateRewardAds();
             
         }
 

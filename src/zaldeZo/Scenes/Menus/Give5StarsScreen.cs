@@ -9,7 +9,6 @@ using PRIROVEX;
 using PRIROVEX.Peripherals;
 using zaldeZo.Gui;
 using PRIROVEX.Storage;
-using zaldeZo.Lang;
 using zaldeZo.Audio;
 
 namespace zaldeZo.Scenes.Menus

@@ -12,7 +12,6 @@ using PRIROVEX.Peripherals;
 using Tool;
 using zaldeZo.Gui;
 using static PRIROVEX.AtlasManager;
-using PRIROVEX.Analytics;
 using zaldeZo.Gui.join.LevelManagement;
 
 namespace zaldeZo.Scenes.Menus

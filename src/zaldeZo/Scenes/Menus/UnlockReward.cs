@@ -9,7 +9,6 @@ using PRIROVEX.Peripherals;
 using zaldeZo.Gui;
 using zaldeZo.Audio;
 using PRIROVEX.Storage;
-using zaldeZo.Lang;
 
 namespace zaldeZo.Scenes.Menus
 {

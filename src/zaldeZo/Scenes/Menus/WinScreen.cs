@@ -6,13 +6,9 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using PRIROVEX;
 using static PRIROVEX.AtlasManager;
-using PRIROVEX.DataManager;
 using PRIROVEX.Peripherals;
-using PRIROVEX.Scene;
 using PRIROVEX.Storage;
-using PRIROVEX.Sprite;
 using GameStateManagement;
-using PRIROVEXConstants;
 
 namespace zaldeZo.Scenes.Menus
 {
