@@ -57,7 +57,7 @@ namespace Doodle.Tests
         }
 
         /// <summary>
-        /// Clears the screens and the saves, then shows the given screen as the game would.
+        /// Clears the screens, then shows the given screen as the game would.
         /// </summary>
         public T Show<T>(T screen) where T : Scene
         {
@@ -71,10 +71,9 @@ namespace Doodle.Tests
         public InputHelper Mouse(Vector2 position, bool down, bool wasDown, Vector2? from = null)
         {
             var input = new InputHelper(Manager);
-            var now = new MouseState((int)position.X, (int)position.Y, 0, down ? ButtonState.Pressed : ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
-            var before = new MouseState((int)position.X, (int)position.Y, 0, wasDown ? ButtonState.Pressed : ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
-            input.mouseState.LastMouseState = before;
-            input.mouseState.CurrentMouseState = now;
+            MouseState State(bool pressed) => new MouseState((int)position.X, (int)position.Y, 0, pressed ? ButtonState.Pressed : ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
+            input.mouseState.LastMouseState = State(wasDown);
+            input.mouseState.CurrentMouseState = State(down);
             typeof(MouseInput).GetField("currentMousePosition", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(input.mouseState, position);
             typeof(MouseInput).GetField("prevMousePosition", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(input.mouseState, from ?? position);
             input.mouseState.dragging = down && wasDown;
