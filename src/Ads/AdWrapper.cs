@@ -140,6 +140,7 @@ namespace Ads
             // Closing disposes the ad that was shown and builds and loads a fresh one, so the next
             // show has a new ad object.
             listener.AdClosed += () => {
+                interStitalAdvertLoaded = false;
                 InterstitialAd.Dispose();
                 CreateInterstitialAd(Activity1.SharedActivity.ApplicationContext);
             
@@ -403,6 +404,7 @@ namespace Ads
         {
             // Runs on every CreateRewardAds call, including the rebuild after each reward.
             MobileAds.Initialize(Activity1.SharedActivity, App_ID);
+            rewardAdLoaded = false;
 
             rewardVid = MobileAds.GetRewardedVideoAdInstance(Activity1.SharedActivity);
             RewardAdsListener listener = new RewardAdsListener();
@@ -413,7 +415,8 @@ namespace Ads
             listener.AdLoaded += () => {
                 rewardAdLoaded = true;
             };
-            listener.AdOnPlayBackStarted += () => { rewardVidbegan = true; };
+            // A new video starts a new outcome, so the last one's flags are cleared.
+            listener.AdOnPlayBackStarted += () => { rewardVidbegan = true; rewardClosed = false; RewardVidCompleted = false; };
             
         
             listener.AdClosed += () => { rewardClosed = true;};
@@ -437,7 +440,8 @@ namespace Ads
         }
         public static void ShowRewardAd()
         {
-            if (rewardAdLoaded) rewardVid.Show();
+            // A shown video is spent: the flag waits for the next load.
+            if (rewardAdLoaded) { rewardAdLoaded = false; rewardVid.Show(); }
         }
 
         /// <summary>
@@ -758,14 +762,13 @@ namespace Ads
 
         public void OnUnityAdsReady(string p0)
         {
-            // Ready and Start events fire only when a UnityAdsError handler is attached.
-            if (UnityAdsError == null) return;
+            if (UnityAdsReady == null) return;
             UnityAdsReady(p0);
         }
 
         public void OnUnityAdsStart(string p0)
         {
-            if (UnityAdsError == null) return;
+            if (UnityAdsStart == null) return;
             UnityAdsStart(p0);
         }
     }

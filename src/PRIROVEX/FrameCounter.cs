@@ -86,7 +86,7 @@ namespace PRIROVEX {
             // The text is only drawn in SpriteBatch mode. Counting continues in every mode.
             if (DrawMode == FrameRateDrawMode.SpriteBatch) {
                 spriteBatch.Begin();
-                spriteBatch.DrawString(spriteFont, fps, new Vector2(10, 10), color, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
+                spriteBatch.DrawString(spriteFont, fps, position, color, 0, Vector2.Zero, scale, SpriteEffects.None, 0);
                 spriteBatch.End();
             }
         }

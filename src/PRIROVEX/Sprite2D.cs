@@ -36,7 +36,6 @@ namespace PRIROVEX
             SourceImg = sourceImg;
             SourceRect = sourceRect;
             Size = size;
-            pivotPoint = Vector2.Zero;
             // A region packed with a quarter turn swaps its axes, so pivot (x, y) maps to
             // (w*(1-y), h*x) inside the turned rectangle.
             Origin = isRotated

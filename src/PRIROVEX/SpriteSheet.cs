@@ -55,7 +55,7 @@ namespace PRIROVEX
             Sprite2D sprite = null;
             if (info.Rotated != null)
             {
-                sprite = new Sprite2D(TextureAtlas, info.Rectangle, new Vector2(info.Width, info.Height));
+                sprite = new Sprite2D(TextureAtlas, info.Rectangle, new Vector2(info.Width, info.Height), new Vector2(0.5f, 0.5f), true);
             }
             else
             {

@@ -32,24 +32,31 @@ namespace Tool {
             return r;
         }
 
+        // One white pixel per device, tinted at each draw, so drawing makes no new texture.
+        static Texture2D pixel;
+
+        static Texture2D Pixel(GraphicsDevice graphics) {
+            if (pixel == null || pixel.IsDisposed || pixel.GraphicsDevice != graphics) {
+                pixel = new Texture2D(graphics, 1, 1);
+                pixel.SetData(new[] { Color.White });
+            }
+            return pixel;
+        }
+
         /// <summary>
-        /// Performance destructive method for drawing a rectangle
+        /// Draws a filled rectangle in the given colour
         /// </summary>
         /// <param name="rectangle"></param>
         /// <param name="color"></param>
         public static void DrawRectangle(GraphicsDevice graphics, SpriteBatch spriteBatch, Rectangle rectangle, Color color) {
-            var pixel = new Texture2D(graphics, 1, 1);
-            pixel.SetData(new[] { color });
-            spriteBatch.Draw(pixel, rectangle, color);
+            spriteBatch.Draw(Pixel(graphics), rectangle, color);
         }
 
         /// <summary>
         /// Same as the overload above, but takes the device from the batch.
         /// </summary>
         public static void DrawRectangle(SpriteBatch spriteBatch, Rectangle rectangle, Color color) {
-            var pixel = new Texture2D(spriteBatch.GraphicsDevice, 1, 1);
-            pixel.SetData(new[] { color });
-            spriteBatch.Draw(pixel, rectangle, color);
+            spriteBatch.Draw(Pixel(spriteBatch.GraphicsDevice), rectangle, color);
         }
 
         public static void DrawString(SpriteBatch spriteBatch, SpriteFont font, string texte, Vector2 position, Color color) {

@@ -56,6 +56,36 @@ namespace Doodle.Tests
         }
 
         [Fact]
+        public void AVideoClosedEarlyAfterACompletedOneIsReportedInterrupted()
+        {
+            AdWrapper.ShowRewardAd(7);
+            var listener = AdWrapper.rewardVid.RewardedVideoAdListener;
+            listener.OnRewardedVideoStarted();
+            listener.OnRewardedVideoAdClosed();
+            Assert.True(AdWrapper.RewardSkipped());
+
+            AdWrapper.ShowRewardAd(7);
+            Assert.False(AdWrapper.RewardSkipped());
+        }
+
+        [Fact]
+        public void UnityReadyAndStartReachTheirOwnHandlersWhateverElseIsAttached()
+        {
+            var errorOnly = new UnityAdsListener();
+            errorOnly.UnityAdsError += (error, zone) => { };
+            errorOnly.OnUnityAdsReady("video");
+            errorOnly.OnUnityAdsStart("video");
+
+            var calls = 0;
+            var readyOnly = new UnityAdsListener();
+            readyOnly.UnityAdsReady += zone => calls++;
+            readyOnly.UnityAdsStart += zone => calls++;
+            readyOnly.OnUnityAdsReady("video");
+            readyOnly.OnUnityAdsStart("video");
+            Assert.Equal(2, calls);
+        }
+
+        [Fact]
         public void AfterAWinAboutOneOfferInFourShowsAnInterstitialAndNoneWhileAdsArePaused()
         {
             XChartBoostWrapper.init(Activity1.SharedActivity);

@@ -64,9 +64,7 @@ namespace PRIROVEX.Exts
         /// <returns></returns>
         public static Vector2 Size(this Rectangle rect)
         {
-            // This subtracts the position from the size, so the result matches Width and Height
-            // only when X and Y are zero.
-            return new Vector2(rect.Width - rect.X, rect.Height - rect.Y);
+            return new Vector2(rect.Width, rect.Height);
         }
 
         /// <summary>
@@ -86,9 +84,9 @@ namespace PRIROVEX.Exts
         /// <returns></returns>
         public static Vector2 GetCenter(this Rectangle rect)
         {
-            // This returns the local half size from GetOrigin, not a world position; for a
-            // rectangle at (100, 100) sized 20 by 20 it gives (10, 10).
-            return rect.GetOrigin();
+            // The position plus the local half size from GetOrigin; for a rectangle at (100, 100)
+            // sized 20 by 20 it gives (110, 110).
+            return new Vector2(rect.X, rect.Y) + rect.GetOrigin();
         }
 
         /// <summary>

@@ -103,7 +103,6 @@ namespace PRIROVEX.Exts
             Rectangle sideTopTargetRect = new Rectangle(targetBounds.X + borderSize, targetBounds.Y, targetBounds.Width - (2 * borderSize), borderSize);
             batch.Draw(texture, sideTopTargetRect, sideTopRect, color);
 
-            // The center cell is never drawn, so the middle of the target stays empty.
             Rectangle sideLeftTargetRect = new Rectangle(targetBounds.X, targetBounds.Y + borderSize, borderSize, targetBounds.Height - (2 * borderSize));
             batch.Draw(texture, sideLeftTargetRect, sideLeftRect, color);
 
@@ -113,6 +112,11 @@ namespace PRIROVEX.Exts
             Rectangle sideBottomTargetRect = new Rectangle(targetBounds.X + borderSize, targetBounds.Y + targetBounds.Height - borderSize, targetBounds.Width - (2 * borderSize), borderSize);
             batch.Draw(texture, sideBottomTargetRect, sideBottomRect, color);
             #endregion
+
+            // The center cell stretches on both axes to fill the middle.
+            Rectangle centerRect = new Rectangle(borderSize, borderSize, borderSize, borderSize);
+            Rectangle centerTargetRect = new Rectangle(targetBounds.X + borderSize, targetBounds.Y + borderSize, targetBounds.Width - (2 * borderSize), targetBounds.Height - (2 * borderSize));
+            batch.Draw(texture, centerTargetRect, centerRect, color);
         }
     }
 }

@@ -98,16 +98,15 @@ namespace PRIROVEX.Mechanics
         {
             var distSq = (innerPos - outerPos).LengthSquared();
             float radiusDiff = outerRadius - innerRadius;
-            // Squaring the difference loses its sign: with outer 2 and inner 5, radiusDiff is -3
-            // and 9 still passes, so this call can return true where CircleCircleContains returns
-            // false.
-            return distSq < radiusDiff * radiusDiff;
+            // Squaring the difference loses its sign, so a larger inner circle is ruled out first,
+            // as CircleCircleContains does.
+            return radiusDiff > 0 && distSq < radiusDiff * radiusDiff;
         }
 
         public static bool AABBContainsCircle(Vector2 min, Vector2 max, Vector2 center, float radius)
         {
-            // Returns true when any side of the circle reaches past a box edge.
-            return (center.X + radius > max.X || center.X - radius < min.X || center.Y + radius > max.Y || center.Y - radius < min.Y);
+            // Returns false when any side of the circle reaches past a box edge.
+            return !(center.X + radius > max.X || center.X - radius < min.X || center.Y + radius > max.Y || center.Y - radius < min.Y);
         }
 
         public static bool LineIntersectionPoint(Vector2 p1, Vector2 p2, Vector2 p3, Vector2 p4, out Vector2 intersect)
@@ -131,7 +130,7 @@ namespace PRIROVEX.Mechanics
             // t1 and t2 are the fractions along each segment, so values from 0 to 1 mean the hit
             // lies on both segments. intersect is set even when false is returned, to the meeting
             // point of the infinite lines.
-            return t1 >= -float.Epsilon && t1 <= 1f && t2 >= float.Epsilon && t2 <= 1f;
+            return t1 >= -float.Epsilon && t1 <= 1f && t2 >= -float.Epsilon && t2 <= 1f;
         }
 
         public static int FindLineCircleIntersections(Vector2 center, float radius, Vector2 point1, Vector2 point2, out Vector2 intersection1, out Vector2 intersection2)

@@ -65,7 +65,7 @@ namespace PRIROVEX.Peripherals {
             mTouch = new TouchInput();
             GamePad.GetCapabilities(PlayerIndex.One);
             for (int i = 0; i < NumberOfPlayers; i++) {
-                GPad.Add(new PadInput(NumberOfPlayers));
+                GPad.Add(new PadInput(i + 1));
             }
         }
 
@@ -96,8 +96,9 @@ namespace PRIROVEX.Peripherals {
                 // support, touchStates and Gestures keep their previous values.
                 Gestures = mTouch._gestures;
             }
+            HasControlPad = false;
             for (int i = 0; i < GPad.Count; i++) {
-                HasControlPad = GPad[i].CurrentGamePadState.IsConnected;
+                HasControlPad |= GPad[i].CurrentGamePadState.IsConnected;
                 GPad[i].Update(gameTime, _viewport);
             }
         }

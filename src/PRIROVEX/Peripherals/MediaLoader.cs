@@ -74,6 +74,8 @@ namespace PRIROVEX.Peripherals
             spriteBatch.End();
             // Restores the back buffer so later drawing does not go into this texture.
             GraphicsDevice.SetRenderTarget(null);
+            spriteBatch.Dispose();
+            chunkTexture.Dispose();
 
             return texture;
         }

@@ -86,8 +86,7 @@ namespace PRIROVEX.Peripherals
             // The previous state must be saved before the new read, or current and previous would
             // be equal and no trigger would ever fire.
             _lastGamePadState = _currentGamePadState;            
-            // The state is always read from PlayerIndex.One, whatever PadIndex holds.
-            _currentGamePadState = GamePad.GetState(PlayerIndex.One);
+            _currentGamePadState = GamePad.GetState(PadIndex);
 
             oldCursor = _cursor;                    //save old cursor location
 
@@ -99,7 +98,7 @@ namespace PRIROVEX.Peripherals
                     // the stick reports up as positive, while screen Y grows downward. At 60 fps,
                     // full right moves about 5 pixels a frame.
                     _cursor += _currentGamePadState.ThumbSticks.Left * new Vector2(300, -300) * (float)gameTime.ElapsedGameTime.TotalSeconds;     //Move cursor
-                    Mouse.SetPosition((int)_cursor.X, (int)_cursor.Y);                                                     //The x and y properties of the position are float
+                    Mouse.SetPosition((int)MathHelper.Clamp(_cursor.X, 0, _viewport.Width), (int)MathHelper.Clamp(_cursor.Y, 0, _viewport.Height));                                                     //The x and y properties of the position are float
                                                                                                                                             //so they will be truncated when passed to Mouse.SetPosition with (int)
                 }
             }

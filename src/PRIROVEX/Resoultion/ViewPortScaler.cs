@@ -64,6 +64,7 @@ namespace PRIROVEX.Resoultion
                 float overscaledWidth = (realWidth - targetResolution.Height) / 2.0f;
                 float overcsaledActualWidth = Height - (overscaledWidth / rendererToScreenRatio) * 2;
                 onscreenDestinationArea = new Rectangle(0, -(int)overscaledWidth, targetResolution.Width, (int)realWidth);
+                TouchPortScaler.VirtualViewport = onscreenDestinationArea;
                 TouchPortScaler.scaleH = TouchPortScaler.scaleW = rendererToScreenRatio;
                 TouchPortScaler.TouchLimitX = onscreenDestinationArea.X;
                 TouchPortScaler.TouchLimitY = onscreenDestinationArea.Y;
@@ -77,6 +78,7 @@ namespace PRIROVEX.Resoultion
                 float overscaledWidth = (realWidth - targetResolution.Width) / 2.0f;
                 float overcsaledActualWidth = Width - (overscaledWidth / rendererToScreenRatio) * 2;
                 onscreenDestinationArea = new Rectangle(-(int)overscaledWidth, 0, (int)realWidth, targetResolution.Height);
+                TouchPortScaler.VirtualViewport = onscreenDestinationArea;
                 TouchPortScaler.scaleH = TouchPortScaler.scaleW = rendererToScreenRatio;
                 TouchPortScaler.TouchLimitX = onscreenDestinationArea.X;
                 TouchPortScaler.TouchLimitY = onscreenDestinationArea.Y;

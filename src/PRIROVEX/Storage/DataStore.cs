@@ -239,7 +239,7 @@ namespace PRIROVEX.Storage
 
             // File layout is an Int32 count followed by that many key/value pairs, written as
             // length-prefixed strings by BinaryWriter.
-            IsolatedStorageFile iso = IsolatedStorageFile.GetStore(IsolatedStorageScope.Assembly | IsolatedStorageScope.User, null, null);
+            using IsolatedStorageFile iso = IsolatedStorageFile.GetStore(IsolatedStorageScope.Assembly | IsolatedStorageScope.User, null, null);
             using (IsolatedStorageFileStream stream = new IsolatedStorageFileStream(SettingFile, FileMode.Open, iso))
             {
                 using (BinaryReader reader = new BinaryReader(stream))
@@ -262,7 +262,7 @@ namespace PRIROVEX.Storage
 
         private static void SaveSetting(Dictionary<string, string> applicationSettings)
         {
-            IsolatedStorageFile iso = IsolatedStorageFile.GetStore(IsolatedStorageScope.Assembly | IsolatedStorageScope.User, null, null);
+            using IsolatedStorageFile iso = IsolatedStorageFile.GetStore(IsolatedStorageScope.Assembly | IsolatedStorageScope.User, null, null);
             using (IsolatedStorageFileStream stream = new IsolatedStorageFileStream(SettingFile, FileMode.OpenOrCreate, iso))
             {
                 using (BinaryWriter writer = new BinaryWriter(stream))
