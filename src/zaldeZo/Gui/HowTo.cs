@@ -86,7 +86,7 @@ namespace zaldeZo.Gui
             // The label rectangle starts inside the button and runs past its right edge.
             howTobtn.LabelPosition = new Rectangle(220, 685, 264, 44);
             howTobtn.IconPosition = menuPos2;
-            howTobtn.TouchPosition = new Rectangle(140, 680, 220, 55);
+            howTobtn.TouchRect = new Rectangle(140, 680, 220, 55);
             howTobtn.TextColor = Color.White;
             howTobtn.Font = Content.Load<SpriteFont>("fnt/score18");
         }
@@ -107,7 +107,7 @@ namespace zaldeZo.Gui
             howTobtn.HandleInput(input);
             // The button acts on release, not press, so a touch that slides off the button does
             // nothing.
-            if (howTobtn.State == ImageButton.ButtonState.Released)
+            if (howTobtn.State == BtnState.Released)
             {
                 LoadingScreen.Load(ScreenManager, false, PlayerIndex.One, new Menu());
                 AudioEffectManager.PlayButton();

@@ -175,6 +175,8 @@ namespace zaldeZo.Gui
                     AudioEffectManager.PlayButton();
                     return;
                 }
+                // Released outside: the press is dropped, so the button takes the next one.
+                State = BtnState.Normal;
             }
             else
             {

@@ -50,13 +50,12 @@ namespace zaldeZo.Gui
             TouchCollection touches = input.TouchState;
             State = (State != BtnState.Pressed ? BtnState.Normal : BtnState.Released);
             Vector2 realLocation = Vector2.Zero;
-            // With no touch the point stays at (0,0), so a TouchRect containing the origin counts
-            // as pressed even with no finger down.
+            // Only a finger on the screen can press the button.
             if (touches.Count > 0)
             {
                 realLocation = TouchPortScaler.InputLocationScale(touches[0].Position);
             }
-            if (TouchRect.Contains((int)realLocation.X, (int)realLocation.Y))
+            if (touches.Count > 0 && TouchRect.Contains((int)realLocation.X, (int)realLocation.Y))
             {
                 State = BtnState.Pressed;
             }
@@ -66,7 +65,7 @@ namespace zaldeZo.Gui
         {
             TouchCollection touches = input.mTouch.TouchCollection;
             State = (State != BtnState.Pressed ? BtnState.Normal : BtnState.Released);
-            Point realLocation = Point.Zero;
+            Point? realLocation = null;
             // The mouse only counts on the frame of a new press; a touch position, when present,
             // overrides it.
             if (input.mouseState.IsNewMouseButtonPress(MouseButtons.LeftButton))
@@ -78,7 +77,7 @@ namespace zaldeZo.Gui
             {
                 realLocation = TouchPortScaler.InputLocationScale(touches[0].Position).ToPoint();
             }
-            if (TouchRect.Contains(realLocation.X, realLocation.Y))
+            if (realLocation.HasValue && TouchRect.Contains(realLocation.Value))
             {
                 State = BtnState.Pressed;
             }

@@ -185,7 +185,7 @@ namespace zaldeZo.Gui.Layout
 
                 Vector2 current = TouchPortScaler.InputLocationScale(touch.Position);
 
-                // Moved frames add to DX and DY whatever Scrolling allows, with no bound check
+                // Moved frames add only along the axis that Scrolling allows, with no bound check
                 // here. The bounds are applied in Update once the finger is lifted.
                 if (touch.State == TouchLocationState.Moved)
                 {
@@ -204,8 +204,10 @@ namespace zaldeZo.Gui.Layout
                     {
                         VelocityX = current.X - prev.X;
                         VelocityY = current.Y - prev.Y;
-                        DX += VelocityX;
-                        DY += VelocityY;
+                        if (Scrolling == ScrollDirection.Horizontal)
+                            DX += VelocityX;
+                        if (Scrolling == ScrollDirection.HorizontalAndVertical)
+                            DY += VelocityY;
                     }
 
                     IsTouching = true;
@@ -214,7 +216,8 @@ namespace zaldeZo.Gui.Layout
                 {
                     TouchLocation t;
                     touch.TryGetPreviousLocation(out t);
-                    Vector2 prev = TouchPortScaler.InputLocationScale(t.Position);
+                    // A fresh press has no earlier sample (Id -1), so it starts with no velocity.
+                    Vector2 prev = t.Id == -1 ? current : TouchPortScaler.InputLocationScale(t.Position);
 
                     IsTouching = true;
 
@@ -284,8 +287,10 @@ namespace zaldeZo.Gui.Layout
                     VelocityY = currentPosition.Y - prevPosition.Y;
 
                     //Différence au début d'affichage de la page
-                    DX += VelocityX;
-                    DY += VelocityY;
+                    if (Scrolling == ScrollDirection.Horizontal)
+                        DX += VelocityX;
+                    if (Scrolling == ScrollDirection.HorizontalAndVertical)
+                        DY += VelocityY;
 
                     IsTouching = true;
                 }

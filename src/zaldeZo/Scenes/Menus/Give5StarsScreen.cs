@@ -76,6 +76,11 @@ namespace zaldeZo.Scenes.Menus
             TitleFont = Content.Load<SpriteFont>("fnt/score32");
         }
 
+        public override void UnloadContent()
+        {
+            Content.Unload();
+        }
+
         #endregion
         #region HandleInput
 

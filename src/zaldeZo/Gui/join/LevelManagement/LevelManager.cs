@@ -365,9 +365,6 @@ namespace zaldeZo.Gui.join.LevelManagement
                     {
                         Stars.Remove(star);
                         StarAnimation.StartAnimForStar(star);
-                        // Counted again here, so each collected star moves the sound series
-                        // forward by two steps.
-                        pickedCnt ++;
                     }
 
                     Path.Points.Add(newCase.Value);

@@ -72,6 +72,7 @@ namespace zaldeZo.Gui.join.Menus
 
         public override void UnloadContent()
         {
+            Content.Unload();
             base.UnloadContent();
         }
         public override void HandleInput(InputState input)

@@ -109,9 +109,8 @@ namespace zaldeZo.Gui.join.Menus
             // the app.
             spriteBatch.Draw(WhiteTexture, CadreExterne, Color.Black);
             spriteBatch.Draw(WhiteTexture, CadreInterne, Color.White);
-            // Drawing the title twice in the same rectangle puts the black text fully over the
-            // highlight-coloured copy.
-            Utils.DrawStringCenterInRectangle(spriteBatch, TitleFont, "Try it !", TitlePosition, Constant.StarCaseHighLight);
+            // The highlight-coloured copy, 2 px lower, shows under the black title as a shadow.
+            Utils.DrawStringCenterInRectangle(spriteBatch, TitleFont, "Try it !", TitleShadowPosition, Constant.StarCaseHighLight);
             Utils.DrawStringCenterInRectangle(spriteBatch, TitleFont, "Try it !", TitlePosition, Color.Black);
             Utils.DrawStringCenterInRectangle(spriteBatch, LabelFont, CurrentApp.Title, AppTitlePosition, Color.Black);
             spriteBatch.Draw(AppTexture, AppIconPosition, Color.White);

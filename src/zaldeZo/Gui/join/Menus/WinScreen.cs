@@ -77,6 +77,7 @@ namespace zaldeZo.Gui.join.Menus
                     if (BackgroundPosition.Contains((int)gesture.Position.X, (int)gesture.Position.Y))
                     {
                         LoadingScreen.Load(ScreenManager, false, PlayerIndex.One, new PlayScene(++Level));
+                        return;
                     }
                    
                 }
