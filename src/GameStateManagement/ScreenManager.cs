@@ -144,13 +144,5 @@ namespace GameStateManagement
         {
             Game.Exit();
         }
-
-        /// <summary>
-        /// Screens call this when they are disposed; the manager lives as long as the game, which
-        /// disposes it through its component list, so nothing is released here.
-        /// </summary>
-        public new void Dispose()
-        {
-        }
     }
 }

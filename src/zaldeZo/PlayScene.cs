@@ -109,6 +109,9 @@ namespace zaldeZo
         public override void UnloadContent()
         {
             Content.Unload();
+            CurrentContent.Unload();
+            if (NextContent != null)
+                NextContent.Unload();
         }
         #endregion
         #region Update and Draw
@@ -122,10 +125,10 @@ namespace zaldeZo
                 return;
 
             PlayerIndex player;
-            // Back returns to stage select, starting from the current level.
+            // Back returns to stage select, at the current level's world.
             if (input.IsNewButtonPress(Buttons.Back, ControllingPlayer, out player))
             {
-                LoadingScreen.Load(ScreenManager, false, PlayerIndex.One, new StageSelect(_currentLevelManager.Level));
+                LoadingScreen.Load(ScreenManager, false, PlayerIndex.One, new StageSelect(Constant.LevelToWorld(_currentLevelManager.Level)));
                 return;
             }
 
@@ -207,7 +210,7 @@ namespace zaldeZo
             
             _currentLevelManager.Update(gameTime);
 
-            if (_currentLevelManager.GameState == GameState.Win)
+            if (_currentLevelManager.GameState == GameState.Win && !IsExiting)
             {
                 // The first frame after a win prepares the next level; later frames run the slide.
                 if (_nextLevelManager == null)
@@ -221,7 +224,7 @@ namespace zaldeZo
                         _nextLevelManager.LoadContent(ScreenManager, NextContent);
                         NextLevelAvailable = CheckLevelAvailable(_nextLevelManager.Level);
                     }
-                    else if (_currentLevelManager.Level >= 25)
+                    else if (_currentLevelManager.Level >= 25 && _currentLevelManager.Level != 160)
                     {
                         DisplayNagScreen(_currentLevelManager.Level + 1);
                     }

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using PRIROVEX.Storage;
 using Xunit;
@@ -85,12 +88,40 @@ namespace Doodle.Tests
         }
 
         [Fact]
+        public void WinningTheLastLevelOfAStageWhoseNextIsLockedSwitchesOnceToTheStageSelect()
+        {
+            game.Show(new PlayScene(20));
+            game.Drag(Levels.Solution(20));
+
+            var switches = new HashSet<Scene>();
+            for (int i = 0; i < 90; i++)
+            {
+                game.Frames(1);
+                switches.UnionWith(game.Manager.GetScreens().OfType<ScreenSwitch>());
+            }
+            Assert.Single(switches);
+            Assert.IsType<StageSelect>(game.Top);
+        }
+
+        [Fact]
         public void WinningTheLastLevelShowsTheEndScreenAndBackLeadsToTheMenu()
         {
             game.Show(new PlayScene(160));
             game.Drag(Levels.Solution(160));
             game.Frames(60);
             Assert.IsType<GameEndedScreen>(game.Top);
+
+            game.Frames(30);
+            GraphicsDevice device = game.Manager.GraphicsDevice;
+            using (var target = new RenderTarget2D(device, 480, 800))
+            {
+                device.SetRenderTarget(target);
+                game.Top.Draw(new GameTime());
+                device.SetRenderTarget(null);
+                var pixels = new Color[480 * 800];
+                target.GetData(pixels);
+                Assert.True(pixels.Count(Constant.Maincolors.Contains) > pixels.Length / 2, "the end screen is not tinted");
+            }
 
             game.PressKey(Keys.Escape);
             Assert.IsType<Menu>(game.Top);

@@ -129,8 +129,9 @@ namespace zaldeZo.Scenes
                 });
                 zaldeZo.Audio.AudioEffectManager.PlayButton();
             }
-            // Only requests the video. The result is read back from AdWrapper each frame in Draw.
-            if (Rewardbtn.State == BtnState.Released)
+            // Only requests the video, and only while Draw shows the button. The result is read
+            // back from AdWrapper each frame in Draw.
+            if (Rewardbtn.State == BtnState.Released && !AdWrapper.hasRewardAdError() && !AdWrapper.RewardSkipped() && !AdWrapper.isAdPaused())
             {
                 AdWrapper.ShowRewardAd();
             }

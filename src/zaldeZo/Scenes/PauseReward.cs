@@ -125,8 +125,9 @@ namespace zaldeZo.Scenes
                 });
                 zaldeZo.Audio.AudioEffectManager.PlayButton();
             }
-            // This only starts the video. The outcome is read back from AdWrapper in Draw.
-            if(Rewardbtn.State == BtnState.Released)
+            // This only starts the video, and only while Draw shows the button. The outcome is
+            // read back from AdWrapper in Draw.
+            if(Rewardbtn.State == BtnState.Released && !AdWrapper.hasRewardAdError() && !AdWrapper.RewardSkipped() && !AdWrapper.isAdPaused())
             {
                 AdWrapper.ShowRewardAd();
             }

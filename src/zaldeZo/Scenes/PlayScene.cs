@@ -87,6 +87,8 @@ namespace zaldeZo.Scenes
 
 		public override void UnloadContent() {
 			Content.Unload();
+			CurrentContent.Unload();
+			NextContent?.Unload();
 		}
 		
 		public override void HandleInput(InputHelper input) {
@@ -96,7 +98,7 @@ namespace zaldeZo.Scenes
 			// Back or Escape leaves for the stage select of the current level, and nothing else is
 			// handled in that frame.
 			if (input.HandleBackButton(ControllingPlayer, out p) || input.IsNewKeyPress(Keys.Escape)) {
-				ScreenSwitch.Load(ScreenManager, false, PlayerIndex.One, new StageSelect(_currentLevelManager.Level));
+				ScreenSwitch.Load(ScreenManager, false, PlayerIndex.One, new StageSelect(zaldeZo.Gui.join.LevelManagement.Constant.LevelToWorld(_currentLevelManager.Level)));
 				return;
 			}
 			if (_currentLevelManager.DemoAvailable) {
@@ -114,9 +116,9 @@ namespace zaldeZo.Scenes
 					}
 				}
 
-				// A tap is ignored while a demo is already running, so a second simulation is
-				// never started on top of it.
-				if (helpBtnRect.Contains(mpos.X, mpos.Y) && !InputSimulator.IsActif()) {
+				// A tap is ignored while a demo is already running or a level slides in, as the
+				// button is hidden then, so a second simulation is never started on top of it.
+				if (helpBtnRect.Contains(mpos.X, mpos.Y) && !InputSimulator.IsActif() && !isSlidingTransitionning) {
 					CreateDemo();						
 				}
 			}
@@ -167,7 +169,8 @@ namespace zaldeZo.Scenes
 			_currentLevelManager.Update(gameTime);
 
 			//if the active level state is Winning then slide next level
-			if (_currentLevelManager.GameState == zaldeZo.Gui.join.LevelManagement.LevelItems.GameState.Processing) {
+			// Once a switch away has begun the scene only fades out, so no second switch is asked.
+			if (_currentLevelManager.GameState == zaldeZo.Gui.join.LevelManagement.LevelItems.GameState.Processing && !IsExiting) {
 				// The first Processing frame sets the slide up. Every later frame moves it forward
 				// until _nextLevelManager is cleared.
 				if (_nextLevelManager == null) {

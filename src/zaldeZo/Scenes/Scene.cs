@@ -335,6 +335,6 @@ namespace zaldeZo.Scenes
         /// <summary>
         /// Attempts to properly dispose of this screen
         /// </summary>
-        public virtual void Dispose() => screenManager?.Dispose();
+        public virtual void Dispose() { }
     }
 }

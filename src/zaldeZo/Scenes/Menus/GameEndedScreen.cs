@@ -50,8 +50,8 @@ namespace zaldeZo.Scenes.Menus
 				Content = new ContentManager(ScreenManager.Game.Services, "Content");
 			}				
 			BgSpr = SharAtlasManager.GetSprite("background");
-			// The same atlas sprite is drawn twice: first tinted, then untinted on top.
-			BorderSprite = SharAtlasManager.GetSprite("background");
+			// The tinted background is drawn first, then the untinted border on top.
+			BorderSprite = SharAtlasManager.GetSprite("border");
 			Font16 = Content.Load<SpriteFont>("fnt/score18");
 			TitleFont = Content.Load<SpriteFont>("fnt/score32");
 			Fireworks = new FireworksAnimation();

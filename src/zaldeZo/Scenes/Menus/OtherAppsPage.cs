@@ -61,7 +61,7 @@ namespace zaldeZo.Scenes.Menus
 		
 		public override void LoadContent(ContentManager Content) {			
 			BgSpr = SharAtlasManager.GetSprite("background");
-			WhiteTex =  SharAtlasManager.GetSprite("background");			
+			WhiteTex =  SharAtlasManager.GetSprite("White");			
 			TitleFont = Content.Load<SpriteFont>("fnt/score96");
 			LabelFont = Content.Load<SpriteFont>("fnt/score32");
 			// Next's upper bound is exclusive, so every index from 0 to Count-1 can be picked. An
