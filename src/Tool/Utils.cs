@@ -36,7 +36,7 @@ namespace Tool {
         static Texture2D pixel;
 
         static Texture2D Pixel(GraphicsDevice graphics) {
-            if (pixel == null || pixel.IsDisposed || pixel.GraphicsDevice != graphics) {
+            if (pixel == null || pixel.GraphicsDevice != graphics) {
                 pixel = new Texture2D(graphics, 1, 1);
                 pixel.SetData(new[] { Color.White });
             }
