@@ -69,7 +69,7 @@ namespace PRIROVEX.Exts
         {
             // The texture is taken as a 3 by 3 grid of square cells sized from its width alone; a
             // 48 px texture gives 16 px cells.
-            int borderSize = (int)(texture.Width / 3);
+            int borderSize = texture.Width / 3;
 
             #region corners
             // Corners are drawn at their source size, so they never stretch.

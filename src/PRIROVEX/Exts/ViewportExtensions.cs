@@ -27,7 +27,7 @@ namespace PRIROVEX.Exts
             {
                 X = (float)(((screenSpace.X - viewport.X) / viewport.Width) * 2.0 - 1.0),
                 Y = (float)-(((screenSpace.Y - viewport.Y) / viewport.Height) * 2.0 - 1.0),
-                Z = (float)((screenSpace.Z - viewport.MinDepth) / (viewport.MaxDepth - viewport.MinDepth))
+                Z = (screenSpace.Z - viewport.MinDepth) / (viewport.MaxDepth - viewport.MinDepth)
             }, 1f), Matrix.Invert(Matrix.Multiply(Matrix.Multiply(world, view), projection)));
 
             // Dividing by W undoes the perspective divide; a W of zero would give infinite

@@ -40,9 +40,9 @@ namespace PRIROVEX.Resoultion
             // Fits the height and crops the width equally on both sides. For example, a 1280x720
             // target on a 1440x1080 screen gives ratio 1.5 and realWidth 1920. overscaledWidth is
             // 240, so the destination is (-240, 0, 1920, 1080) and Viewport is (160, 0, 960, 720).
-            float rendererToScreenRatio = (float)targetResolution.Height / (float)Height;
+            float rendererToScreenRatio = (float)targetResolution.Height / Height;
             TouchPortScaler.scaleH = TouchPortScaler.scaleW = rendererToScreenRatio;
-            float realWidth = (float)Width * rendererToScreenRatio;
+            float realWidth = Width * rendererToScreenRatio;
             float overscaledWidth = (realWidth - targetResolution.Width) / 2.0f;
             float overcsaledActualWidth = Width - (overscaledWidth / rendererToScreenRatio) * 2;
             onscreenDestinationArea = new Rectangle(-(int)overscaledWidth, 0, (int)realWidth, targetResolution.Height);
@@ -59,8 +59,8 @@ namespace PRIROVEX.Resoultion
             {
                 // In portrait the roles swap: the width is fitted and the height is cropped top
                 // and bottom.
-                float rendererToScreenRatio = (float)targetResolution.Width / (float)Width;
-                float realWidth = (float)Height * rendererToScreenRatio;
+                float rendererToScreenRatio = (float)targetResolution.Width / Width;
+                float realWidth = Height * rendererToScreenRatio;
                 float overscaledWidth = (realWidth - targetResolution.Height) / 2.0f;
                 float overcsaledActualWidth = Height - (overscaledWidth / rendererToScreenRatio) * 2;
                 onscreenDestinationArea = new Rectangle(0, -(int)overscaledWidth, targetResolution.Width, (int)realWidth);
@@ -73,8 +73,8 @@ namespace PRIROVEX.Resoultion
             }
             else if (pOrientation == DisplayOrientation.LandscapeLeft || pOrientation == DisplayOrientation.LandscapeRight)
             {
-                float rendererToScreenRatio = (float)targetResolution.Height / (float)Height;
-                float realWidth = (float)Width * rendererToScreenRatio;
+                float rendererToScreenRatio = (float)targetResolution.Height / Height;
+                float realWidth = Width * rendererToScreenRatio;
                 float overscaledWidth = (realWidth - targetResolution.Width) / 2.0f;
                 float overcsaledActualWidth = Width - (overscaledWidth / rendererToScreenRatio) * 2;
                 onscreenDestinationArea = new Rectangle(-(int)overscaledWidth, 0, (int)realWidth, targetResolution.Height);

@@ -54,11 +54,11 @@ namespace zaldeZo.Gui.join
             {
                 if (!current.DestinationReach)
                 {
-                    float dx = (float)(current.Destination.Center.X - current.Origine.Center.X);
-                    float dy = (float)(current.Destination.Center.Y - current.Origine.Center.Y);
+                    float dx = current.Destination.Center.X - current.Origine.Center.X;
+                    float dy = current.Destination.Center.Y - current.Origine.Center.Y;
                     // Heading is taken from the fixed origin to the destination, so each step is
                     // 30 px along a straight line.
-                    float angle = (float)Math.Atan2((double)dy, (double)dx);
+                    float angle = (float)Math.Atan2(dy, dx);
                     float stepX = (float)(Math.Cos(angle) * 30.0);
                     float stepY = (float)(Math.Sin(angle) * 30.0);
                     current.RealPosition.X = current.RealPosition.X + stepX;
@@ -81,7 +81,7 @@ namespace zaldeZo.Gui.join
                         // width/2 + ratio × origin width/2. At the start a 40 px slot with a 60 px
                         // origin gives 2×50 = 100 px; at arrival it gives 40 px.
                         float ratio = (float)(remainingDistance / totalDistance);
-                        int halfSize = (int)((float)current.Destination.Width / 2f + ratio * (float)current.Origine.Width / 2f);
+                        int halfSize = (int)(current.Destination.Width / 2f + ratio * current.Origine.Width / 2f);
                         current.PickUp.Location = new Rectangle(current.PickUp.Location.Center.X - halfSize, current.PickUp.Location.Center.Y - halfSize, halfSize * 2, halfSize * 2);
                     }
                 }
