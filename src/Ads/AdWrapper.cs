@@ -189,7 +189,6 @@ namespace Ads
 
         private static void Display2ndTierAds()
         {
-            Random ran = new Random(DateTime.Now.Millisecond);
             // After a Unity load error this call only starts a new load and shows nothing. The ad
             // is shown on a later call once it is ready.
             if(XUnityWrapper.hasInterstitialError)
@@ -325,9 +324,8 @@ namespace Ads
                 ));
         }
 
-        public static AdRequest.Builder AddCbMediation(AdRequest.Builder p)
+        public static AdRequest.Builder AddCbMediation(AdRequest.Builder builder)
         {
-            var builder = p;
             var extras = new Com.Google.Ads.Mediation.Chartboost.ChartboostAdapter.ChartboostExtrasBundleBuilder();
             extras.SetFramework(Com.Chartboost.Sdk.Chartboost.CBFramework.CBFrameworkOther, "1.2.3");
             var bundler = extras.Build();
@@ -351,9 +349,8 @@ namespace Ads
         }
 
 
-        public static AdRequest.Builder AddAppLovinIadMediation(AdRequest.Builder p)
+        public static AdRequest.Builder AddAppLovinIadMediation(AdRequest.Builder builder)
         {
-            var builder = p;
 
             
             var extras = new Bundle();
@@ -367,9 +364,8 @@ namespace Ads
         }
 
 
-        public static AdRequest.Builder AddAppLovinBannerMediation(AdRequest.Builder p)
+        public static AdRequest.Builder AddAppLovinBannerMediation(AdRequest.Builder builder)
         {
-            var builder = p;
 
             var extras = new Bundle();
             extras.PutString("zone_id", xApplovinWrapper.Banner_ZoneID);
@@ -382,9 +378,8 @@ namespace Ads
         }
 
 
-        public static AdRequest.Builder SetEnableTest(AdRequest.Builder p)
+        public static AdRequest.Builder SetEnableTest(AdRequest.Builder builder)
         {
-            var builder = p;
 
             builder.AddTestDevice("B3EEABB8EE11C2BE770B684D95219ECB");
             builder.AddTestDevice("E253D9541959BE1E41BFAE5AD0D4A396");

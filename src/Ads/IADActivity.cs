@@ -25,8 +25,6 @@ namespace Ads
 			
 			base.OnCreate (bundle);
 
-			bool sss =  AdWrapper.InterStitalAdvertLoaded; 
-
 			// The ad is shown from AdLoaded. Closing it, or a failed load, finishes this activity
 			// and returns to the game.
 			FinalAd = AdWrapper.RequestInterstitialAd(this);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
@@ -80,7 +79,6 @@ namespace PRIROVEX
 
         public bool ContainsSprite(string spritename)
         {
-            spriteXmlList.ContainsKey(spritename);
             return spriteXmlList.ContainsKey(spritename);
         }
     }
@@ -128,7 +126,6 @@ namespace PRIROVEX
             // The stream is disposed in finally, even when parsing throws.
             try
             {
-                var sr = new StreamReader(stream, Encoding.Unicode);
                 var serializer = new XmlSerializer(typeof(TextureAtlasXml));
                 return serializer.Deserialize(CreateSafeReader(stream)) as TextureAtlasXml;
             }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Collections.Generic;
 using System.IO;
 using System.IO.IsolatedStorage;
 using System.Xml.Serialization;
@@ -249,7 +248,7 @@ namespace PRIROVEX.Storage
                     for (int i = 0; i < count; i++)
                     {
                         string key = reader.ReadString();
-                        string value = reader.ReadString(); ;
+                        string value = reader.ReadString();
 
                         // If a key repeats in the file, the later value wins.
                         settings[key] = value;
@@ -280,10 +279,9 @@ namespace PRIROVEX.Storage
             }
         }
 
-        public static bool FileExists(string p)
+        public static bool FileExists(string fileName)
         {
             bool exists = false;
-            string fileName = p;
             // GetFileNames takes a search pattern, so exact membership is checked again
             // afterwards.
             string[] fileNames = IsolatedStorageFile.GetUserStoreForApplication().GetFileNames(fileName);
@@ -321,9 +319,8 @@ namespace PRIROVEX.Storage
 
         }
 
-        public static void SetAdPauseTime(DateTime dt)
+        public static void SetAdPauseTime(DateTime value)
         {
-            DateTime value = dt;
             // The "O" round-trip format keeps ticks and DateTimeKind, so ParseExact with
             // RoundtripKind restores the same instant.
             string time = value.ToString(FMT);

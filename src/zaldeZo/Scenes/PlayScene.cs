@@ -235,7 +235,6 @@ namespace zaldeZo.Scenes
 		}
 		
 		public override void Draw(GameTime gameTime) {
-			var graphics = ScreenManager.GraphicsDevice;
 			var spriteBatch = ScreenManager.SpriteBatch;
 			spriteBatch.Begin(SpriteSortMode.Deferred, null, null, null, null, null);
 			_currentLevelManager.Draw(spriteBatch, gameTime, ViewPortCurrent.X, ViewPortCurrent.Y);

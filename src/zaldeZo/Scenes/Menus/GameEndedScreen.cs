@@ -80,7 +80,6 @@ namespace zaldeZo.Scenes.Menus
 		}
 		
 		public override void Draw(GameTime gameTime) {
-			var graphics = ScreenManager.GraphicsDevice;
 			var spriteBatch = ScreenManager.SpriteBatch;
 			spriteBatch.Begin(SpriteSortMode.Deferred, null, null, null, null, null);
 

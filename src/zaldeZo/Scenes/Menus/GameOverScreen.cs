@@ -104,7 +104,6 @@ namespace zaldeZo.Scenes.Menus
 
         public override void Draw(GameTime gameTime)
         {
-            GraphicsDevice graphics = ScreenManager.GraphicsDevice;
             SpriteBatch sb = ScreenManager.SpriteBatch;
 
             // The batch is begun and ended with nothing drawn, so the screen adds only the

@@ -156,7 +156,6 @@ namespace zaldeZo.Scenes.Menus
 
         public override void Draw(GameTime gameTime)
         {
-            GraphicsDevice graphics = ScreenManager.GraphicsDevice;
             SpriteBatch sb = ScreenManager.SpriteBatch;
 
             sb.Begin(SpriteSortMode.Deferred, BlendState.AlphaBlend,

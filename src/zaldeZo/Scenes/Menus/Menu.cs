@@ -165,7 +165,6 @@ namespace zaldeZo.Scenes.Menus
 
         public override void Draw(GameTime gameTime)
         {
-            GraphicsDevice graphics = ScreenManager.GraphicsDevice;
             SpriteBatch sb = ScreenManager.SpriteBatch;
 
             sb.Begin(SpriteSortMode.Deferred,

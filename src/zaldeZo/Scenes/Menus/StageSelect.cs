@@ -106,7 +106,6 @@ namespace zaldeZo.Scenes.Menus
 
         public override void Draw(GameTime gameTime)
         {
-            GraphicsDevice graphics = ScreenManager.GraphicsDevice;
             SpriteBatch sb = ScreenManager.SpriteBatch;
 
             // No Begin or End here; the scroll view draws with the sprite batch on its own.

@@ -91,7 +91,6 @@ namespace zaldeZo.Scenes.Menus
 
         public override void Draw(GameTime gameTime)
         {
-            GraphicsDevice graphics = ScreenManager.GraphicsDevice;
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
 
             spriteBatch.Begin();

@@ -308,7 +308,6 @@ namespace zaldeZo.Gui.join.LevelManagement
                 // 480x800 game space.
                 if (touchCollection.Count > 0)
                 {
-                    touchCollection = input.mTouch.TouchCollection;
                     var t = touchCollection[0];
                     inputVec = TouchPortScaler.InputLocationScale(t.Position);
                 }
