@@ -94,11 +94,11 @@ namespace PRIROVEX.Storage
 			int firstLevel = zaldeZo.Gui.join.LevelManagement.Constant.FirstLevelOfWorld(topWorld);
 			int levelsDone = 0;
 			// Counts, from the first level of that world plus LevelPerWorld down to 1, the levels
-			// whose status is 1 or 2.
+			// whose status is WellDone or Perfect.
 			for (int i = firstLevel + zaldeZo.Gui.join.LevelManagement.Constant.LevelPerWorld; i >= 1; i--)
 			{
 				LevelStatus statusForLevel = DoodleData.GetStatusForLevel(i);
-				if ((int)statusForLevel >= 1 && (int)statusForLevel <= 2)
+				if (statusForLevel >= LevelStatus.WellDone && statusForLevel <= LevelStatus.Perfect)
 				{
 					levelsDone++;
 				}

@@ -147,7 +147,7 @@ namespace zaldeZo.EndAnimation
 
             fusee.Color = FuseeColors[index];
             // Rockets start just below the 800px screen bottom, with x in [40, 460).
-            fusee.Position = new Rectangle(random.Next(40, 460), 800, 7, 20);
+            fusee.Position = new Rectangle(random.Next(40, 460), Globals.SCR_HEIGHT, 7, 20);
             // Each rocket rises 200 to 699 px, with a horizontal drift of -20 to 19 px.
             fusee.Destination = new Point(fusee.Position.X + random.Next(-20, 20),  fusee.Position.Y - 200 - random.Next(0, 500));
 

@@ -27,7 +27,7 @@ namespace zaldeZo.Scenes
 		/// level's assets live in CurrentContent or NextContent.
 		/// </summary>
 		ContentManager Content;
-		Rectangle ViewPortCurrent = new Rectangle(0, 0, 480, 800);
+		Rectangle ViewPortCurrent = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
 		Rectangle ViewPortNext;
 	
 		//rectangle associé à l'action
@@ -195,7 +195,7 @@ namespace zaldeZo.Scenes
 					}
 
 					// The next level starts one screen width (480) to the right.
-					ViewPortNext = new Rectangle(480, 0, 480, 800);
+					ViewPortNext = new Rectangle(Globals.SCR_WIDTH, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
 
 					TransitionTime = 0;
 					isSlidingTransitionning = true;
@@ -213,7 +213,7 @@ namespace zaldeZo.Scenes
 							ViewPortNext.X -= dx;
 							ViewPortCurrent.X -= dx;
 							if (ViewPortNext.X <= 0) {
-								ViewPortCurrent = new Rectangle(0, 0, 480, 800);
+								ViewPortCurrent = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
 								// The old level's assets are released before its manager is
 								// replaced. The next content manager is then owned as the current
 								// one.

@@ -324,13 +324,13 @@ namespace zaldeZo.Gui.Layout
                 {
                     //Permet d'éviter de mettre la vue à -100 ou +100
                     if (Scrolling == ScrollDirection.Horizontal
-                        && Math.Abs(VelocityX) > 8)
+                        && Math.Abs(VelocityX) > HorizontalDragSensibility)
                     {
                         VelocityX = ((VelocityX > 0) ? 1 : -1) * Screen.Width;
                     }
                     //Permet d'éviter de mettre la vue à -100 ou +100
                     if (Scrolling == ScrollDirection.HorizontalAndVertical
-                        && Math.Abs(VelocityY) > 8)
+                        && Math.Abs(VelocityY) > VerticalDragSensibility)
                     {
                         VelocityY = ((VelocityY > 0) ? 1 : -1) * Screen.Height;
                     }

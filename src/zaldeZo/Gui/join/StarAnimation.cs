@@ -59,8 +59,8 @@ namespace zaldeZo.Gui.join
                     // Heading is taken from the fixed origin to the destination, so each step is
                     // 30 px along a straight line.
                     float angle = (float)Math.Atan2(dy, dx);
-                    float stepX = (float)(Math.Cos(angle) * 30.0);
-                    float stepY = (float)(Math.Sin(angle) * 30.0);
+                    float stepX = (float)(Math.Cos(angle) * Speed);
+                    float stepY = (float)(Math.Sin(angle) * Speed);
                     current.RealPosition.X = current.RealPosition.X + stepX;
                     current.RealPosition.Y = current.RealPosition.Y + stepY;
                     current.PickUp.Location.X = (int)(current.RealPosition.X - current.PickUp.Location.Width / 2f);

@@ -26,7 +26,7 @@ namespace zaldeZo.Scenes.Menus
 		SpriteFont TitleFont;
 		FireworksAnimation Fireworks;
 		
-		Rectangle BgImgRect = new Rectangle(0, 0, 480, 800);
+		Rectangle BgImgRect = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
 		Rectangle EndMsgHeading = new Rectangle(0, 340, 440, 90);
 		Rectangle EndMsgTxtRect = new Rectangle(0, 400, 440, 90);
 		string Msg1 = "Congratulation";

@@ -21,7 +21,7 @@ namespace zaldeZo.Scenes.Menus
         ContentManager Content;
 
         Sprite2D Bg;
-        Rectangle BackgroundPosition = new Rectangle(0, 0, 480, 800);
+        Rectangle BackgroundPosition = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
         string Explication;
         int Level;
         Scene _scene;

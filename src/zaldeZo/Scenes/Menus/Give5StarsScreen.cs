@@ -29,7 +29,7 @@ namespace zaldeZo.Scenes.Menus
         SpriteFont Font16;
         SpriteFont TitleFont;
 
-        Rectangle BgImgRect = new Rectangle(0, 0, 480, 800);
+        Rectangle BgImgRect = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
         Rectangle StarsImgRect = new Rectangle(0, 300, 480, 256);
 
         Rectangle EndMsgHeading = new Rectangle(0, 340, 440, 90);
@@ -68,7 +68,7 @@ namespace zaldeZo.Scenes.Menus
 
             // Reset here as well as at the field, so reloading content restores the full 480x800
             // background.
-            BgImgRect = new Rectangle(0, 0, 480, 800);
+            BgImgRect = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
             BgSpr = AtlasManager.SharAtlasManager.GetSprite("background");
             BrdSpr = AtlasManager.SharAtlasManager.GetSprite("border");
             StarSpr = AtlasManager.SharAtlasManager.GetSprite("rateit");

@@ -25,7 +25,7 @@ namespace zaldeZo.Scenes.Menus
     /// </summary>
     public class LevelSelect : ScrollView
     {
-        private readonly Rectangle BgPosition = new Rectangle(0, 0, 480, 800);
+        private readonly Rectangle BgPosition = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
         Rectangle lockediconPos;
         SpriteFont instructFont;
 

@@ -27,7 +27,7 @@ namespace zaldeZo.Scenes.Menus
         SpriteFont HowtoFont;
         SpriteFont MainText;
 
-        Rectangle BgRect = new Rectangle(0, 0, 480, 800);
+        Rectangle BgRect = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
         Rectangle MainTextRect;
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace zaldeZo.Scenes.Menus
 	/// </summary>
 	public class OtherAppsPage : ScrollView
 	{
-		Rectangle BackgroundPosition = new Rectangle(0, 0, 480, 800);
+		Rectangle BackgroundPosition = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
 		Rectangle TitlePosition = new Rectangle(0, 40, 480, 64);
 		Rectangle TitleShadowPosition = new Rectangle(0, 42, 480, 64);
 		Rectangle CadreExterne = new Rectangle(57, 200, 375, 555);

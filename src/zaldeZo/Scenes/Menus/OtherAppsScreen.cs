@@ -21,7 +21,7 @@ namespace zaldeZo.Scenes.Menus
 	{
 		ContentManager Content;
     
-		Rectangle BackgroundPosition = new Rectangle(0, 0, 480, 800);
+		Rectangle BackgroundPosition = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
 		/// <summary>
 		/// Sizes are written as sixths of a 1440x2400 layout. For example, 240/6 = 40 and 2400/6 =
 		/// 400 on the 480x800 screen.

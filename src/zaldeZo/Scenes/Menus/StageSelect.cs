@@ -54,7 +54,7 @@ namespace zaldeZo.Scenes.Menus
             }
 
             // The page size of 480x800 matches the full-screen layout used by the other menus.
-            _scrollViewManager = new ScrollViewManager(ScreenManager, 480, 800, ScrollDirection.Horizontal);
+            _scrollViewManager = new ScrollViewManager(ScreenManager, Globals.SCR_WIDTH, Globals.SCR_HEIGHT, ScrollDirection.Horizontal);
             // The second argument is the page's column in the horizontal strip. Numbers and
             // columns must stay in step: page n sits at column n-1.
             _scrollViewManager.AddPage(new LevelSelect(1), 0, 0);

@@ -21,7 +21,7 @@ namespace zaldeZo.Scenes.Menus
 	{
 		ContentManager Content;
     
-		Rectangle BackgroundPosition = new Rectangle(0, 0, 480, 800);	
+		Rectangle BackgroundPosition = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);	
 		Rectangle BuyGameLink = new Rectangle(46, 299, 400, 400);
 
 		PRIROVEX.Sprite2D BgSprite;
@@ -36,7 +36,7 @@ namespace zaldeZo.Scenes.Menus
     		if (Content == null)	Content = new ContentManager(ScreenManager.Game.Services, "Content");				    
 			// The rectangle is reset on every load, so the background always covers the full
 			// 480x800 screen.
-			this.BackgroundPosition = new Rectangle(0, 0, 480, 800);
+			this.BackgroundPosition = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
 			BgSprite = SharAtlasManager.GetSprite("border");
 		}
 

@@ -22,7 +22,7 @@ namespace zaldeZo.Scenes.Menus
 
         ContentManager Content;
         Sprite2D btnSprite;
-        Rectangle BgRect = new Rectangle(0, 0, 480, 800);
+        Rectangle BgRect = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
         public Texture2D BgImg;
         private Rectangle WatchAdRect = new Rectangle(0, 300, 480, 64);
         private string Msg = "Watch A video and unlock more levels";

@@ -34,7 +34,7 @@ namespace zaldeZo.Scenes.Menus
             : base()
         {
 
-            BackgroundPosition = new Rectangle(0, 0, 480, 800);
+            BackgroundPosition = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
             // BuyLink is in page-local coordinates and is tested against raw gesture positions.
             BuyLink = new Rectangle(120, 657, 220, 96);
 

@@ -19,7 +19,7 @@ namespace zaldeZo.Scenes.Menus
     {
         ContentManager Content;
         Sprite2D BgSprite;
-        private readonly Rectangle BackgroundPosition = new Rectangle(0, 0, 480, 800);
+        private readonly Rectangle BackgroundPosition = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
         int Level;
 
         public WinScreen(int level)

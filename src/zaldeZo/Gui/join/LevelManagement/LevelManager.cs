@@ -33,7 +33,7 @@ namespace zaldeZo.Gui.join.LevelManagement
         private SpriteFont TitleFont;
         private Sprite2D WhiteTex;
         private Sprite2D MsgBgSpr;
-        private Rectangle BgImgPos = new Rectangle(0, 0, 480, 800);
+        private Rectangle BgImgPos = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
         private Rectangle TitlePosition = new Rectangle(0, 90, 460, 64);
         private Rectangle levelDoneRect = new Rectangle(0, 300, 480, 256);
         private Rectangle EndMsgHeading = new Rectangle(0, 340, 440, 90);
