@@ -27,19 +27,19 @@ namespace PRIROVEX
             SharAtlasManager = this;
         }
 
-        public void AddSpriteSheet(SpriteSheet c)
+        public void AddSpriteSheet(SpriteSheet sheet)
         {
             // The sheet is loaded before it is added. If loading throws, the sheet is never
             // listed.
-            c.LoadSpriteSheet();
-            sheetlist.Add(c);
+            sheet.LoadSpriteSheet();
+            sheetlist.Add(sheet);
         }
 
         public void AddSpriteSheet(string file, PRIROVEX.sheetType stype, ContentManager content)
         {
-            SpriteSheet c = new SpriteSheet(file, stype, content);
-            c.LoadSpriteSheet();
-            sheetlist.Add(c);
+            SpriteSheet sheet = new SpriteSheet(file, stype, content);
+            sheet.LoadSpriteSheet();
+            sheetlist.Add(sheet);
         }
 
         //Search a Sprite2D in AtlasManagers

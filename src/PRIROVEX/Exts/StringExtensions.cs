@@ -20,10 +20,10 @@ namespace PRIROVEX.Exts
 
             // Only the last dot is used, so "a.b.png" gives "a.b"; a dot inside a folder name also
             // counts when the file name itself has no dot.
-            int lastSlash = v.LastIndexOf('.');
-            if (lastSlash >= 0)
+            int lastDot = v.LastIndexOf('.');
+            if (lastDot >= 0)
             {
-                return v.Substring(0, lastSlash);
+                return v.Substring(0, lastDot);
             }
             return v;
         }

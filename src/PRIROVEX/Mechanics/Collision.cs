@@ -63,8 +63,8 @@ namespace PRIROVEX.Mechanics
         {
             // The sum of the radii is squared before the compare: radii 3 and 4 give 49, so
             // centres 6 apart (36) overlap but 7 apart (49) do not.
-            float radiusSquared = r1 + r2;
-            return (p1 - p2).LengthSquared() < radiusSquared * radiusSquared;
+            float radiusSum = r1 + r2;
+            return (p1 - p2).LengthSquared() < radiusSum * radiusSum;
         }
 
         //Detect collision between two axis aligned bounding boxes

@@ -30,7 +30,7 @@ namespace zaldeZo.Gui
         /// <summary>
         /// The Back button is the only input target here besides the hardware Back key.
         /// </summary>
-        ImageButton howTobtn;
+        ImageButton backBtn;
         static Random rand = new Random();
         Texture2D BackgroundTexture;
         ContentManager Content;
@@ -79,16 +79,16 @@ namespace zaldeZo.Gui
             buttonBg = Content.Load<Texture2D>("button");
             // The icon and touch area share one rectangle, so the whole drawn button is tappable.
             menuPos2 = new Rectangle(140, 680, 220, 55);
-            howTobtn = new ImageButton();
-            howTobtn.Label = "Back";
-            howTobtn.Icon = buttonBg;
-            howTobtn.IconColor = Color.Black;
+            backBtn = new ImageButton();
+            backBtn.Label = "Back";
+            backBtn.Icon = buttonBg;
+            backBtn.IconColor = Color.Black;
             // The label rectangle starts inside the button and runs past its right edge.
-            howTobtn.LabelPosition = new Rectangle(220, 685, 264, 44);
-            howTobtn.IconPosition = menuPos2;
-            howTobtn.TouchRect = new Rectangle(140, 680, 220, 55);
-            howTobtn.TextColor = Color.White;
-            howTobtn.Font = Content.Load<SpriteFont>("fnt/score18");
+            backBtn.LabelPosition = new Rectangle(220, 685, 264, 44);
+            backBtn.IconPosition = menuPos2;
+            backBtn.TouchRect = new Rectangle(140, 680, 220, 55);
+            backBtn.TextColor = Color.White;
+            backBtn.Font = Content.Load<SpriteFont>("fnt/score18");
         }
 
         public override void HandleInput(InputState input)
@@ -104,10 +104,10 @@ namespace zaldeZo.Gui
                 return;
             }
             #endregion
-            howTobtn.HandleInput(input);
+            backBtn.HandleInput(input);
             // The button acts on release, not press, so a touch that slides off the button does
             // nothing.
-            if (howTobtn.State == BtnState.Released)
+            if (backBtn.State == BtnState.Released)
             {
                 LoadingScreen.Load(ScreenManager, false, PlayerIndex.One, new Menu());
                 AudioEffectManager.PlayButton();
@@ -118,7 +118,7 @@ namespace zaldeZo.Gui
         {
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
             // The button is updated every frame so its press and release state moves forward.
-            howTobtn.Update(gameTime);
+            backBtn.Update(gameTime);
         }
 
         public override void Draw(GameTime gameTime)
@@ -132,7 +132,7 @@ namespace zaldeZo.Gui
             spriteBatch.Draw(instrTexture, instrTexturePos, Color.White);
             Utils.DrawStringCenterInRectangle(spriteBatch, InstrMsgFont, instrTxt2, instr2Position, Color.Black);
             spriteBatch.Draw(Instr2Texture, instr2TexturePos, Color.White);
-            howTobtn.Draw(spriteBatch);
+            backBtn.Draw(spriteBatch);
             spriteBatch.End();
             #endregion
         }

@@ -43,23 +43,23 @@ namespace zaldeZo.Scenes
             // Multiplying before dividing keeps integer precision: with SCR_WIDTH 720, 140*720/480
             // gives 210.
             this.menuPos2 = new Rectangle((140 * Globals.SCR_WIDTH) / 480, (680 * Globals.SCR_HEIGHT) / 800, (220 * Globals.SCR_WIDTH) / 480, (55 * Globals.SCR_HEIGHT) / 800);
-            this.howTobtn = new ImageButton();
-            this.howTobtn.Label = "Back";
-            this.howTobtn.Icon = this.btnSprite;
-            this.howTobtn.IconColor = Color.Black;
+            this.backBtn = new ImageButton();
+            this.backBtn.Label = "Back";
+            this.backBtn.Icon = this.btnSprite;
+            this.backBtn.IconColor = Color.Black;
             // The label box starts 80 reference units right of the icon and 5 units lower, so the
             // text sits inside the button graphic.
-            this.howTobtn.LabelPosition = new Rectangle((220 * Globals.SCR_WIDTH) / 480, (685 * Globals.SCR_HEIGHT) / 800, (264 * Globals.SCR_WIDTH) / 480, (44 * Globals.SCR_HEIGHT) / 800);
-            this.howTobtn.IconPosition = this.menuPos2;
+            this.backBtn.LabelPosition = new Rectangle((220 * Globals.SCR_WIDTH) / 480, (685 * Globals.SCR_HEIGHT) / 800, (264 * Globals.SCR_WIDTH) / 480, (44 * Globals.SCR_HEIGHT) / 800);
+            this.backBtn.IconPosition = this.menuPos2;
             // The touch area matches menuPos2 exactly, so taps register on the same area the
             // button graphic covers.
-            this.howTobtn.TouchRect = new Rectangle(
+            this.backBtn.TouchRect = new Rectangle(
                 (140 * Globals.SCR_WIDTH) / 480, 
                 (680 * Globals.SCR_HEIGHT) / 800, 
                 (220 * Globals.SCR_WIDTH) / 480, 
                 (55 * Globals.SCR_HEIGHT) / 800);
-            this.howTobtn.TextColor = Color.White;
-            this.howTobtn.Font = this.Content.Load<SpriteFont>("fnt/score18");
+            this.backBtn.TextColor = Color.White;
+            this.backBtn.Font = this.Content.Load<SpriteFont>("fnt/score18");
         }
 
         public override void HandleInput(InputHelper input)
@@ -82,10 +82,10 @@ namespace zaldeZo.Scenes
                 // switch has been requested.
                 return;
             }
-            this.howTobtn.HandleInput(input);
+            this.backBtn.HandleInput(input);
             // Act on Released rather than Pressed, so the switch happens only when the finger
             // lifts inside the button.
-            if (this.howTobtn.State == BtnState.Released)
+            if (this.backBtn.State == BtnState.Released)
             {
                 ScreenSwitch.Load(base.ScreenManager, false, new PlayerIndex?(PlayerIndex.One), new Scene[]
                 {
@@ -104,7 +104,7 @@ namespace zaldeZo.Scenes
             {
                 return;
             }
-            this.howTobtn.Update(gameTime);
+            this.backBtn.Update(gameTime);
 
         }
 
@@ -124,7 +124,7 @@ namespace zaldeZo.Scenes
             spriteBatch.DrawStringCenterInRectangle(this.InstrMsgFont, this.instrTxt2, this.instr2Rect, Color.Black);
             spriteBatch.Draw(this.instr2Sprite, this.instr2TextureRect, Color.White);
 
-            this.howTobtn.Draw(spriteBatch);
+            this.backBtn.Draw(spriteBatch);
 
             spriteBatch.End();
         }
@@ -138,7 +138,7 @@ namespace zaldeZo.Scenes
 
         static Random rand = new Random();
         Rectangle menuPos2;  // btn back
-        ImageButton howTobtn;
+        ImageButton backBtn;
 
         // Background
         private Rectangle BgRect = new Rectangle(

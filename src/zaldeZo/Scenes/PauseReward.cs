@@ -75,23 +75,23 @@ namespace zaldeZo.Scenes
                 680 * Globals.SCR_HEIGHT / 800,
                 (220 * Globals.SCR_WIDTH) / 480,
                 (55 * Globals.SCR_HEIGHT) / 800);
-            this.howTobtn = new ImageButton();
-            this.howTobtn.Label = "Back";
-            this.howTobtn.Icon = this.btnSprite;
-            this.howTobtn.IconColor = Color.Black;
-            this.howTobtn.LabelPosition = new Rectangle(
+            this.backBtn = new ImageButton();
+            this.backBtn.Label = "Back";
+            this.backBtn.Icon = this.btnSprite;
+            this.backBtn.IconColor = Color.Black;
+            this.backBtn.LabelPosition = new Rectangle(
                 (220 * Globals.SCR_WIDTH) / 480,
                 685 * Globals.SCR_HEIGHT / 800,
                 (264 * Globals.SCR_WIDTH) / 480,
                 (44 * Globals.SCR_HEIGHT) / 800);
-            this.howTobtn.IconPosition = this.menuPos2;
-            this.howTobtn.TouchRect = new Rectangle(
+            this.backBtn.IconPosition = this.menuPos2;
+            this.backBtn.TouchRect = new Rectangle(
                 (140 * Globals.SCR_WIDTH) / 480,
                 680 * Globals.SCR_HEIGHT / 800,
                 (220 * Globals.SCR_WIDTH) / 480,
                 (55 * Globals.SCR_HEIGHT) / 800);
-            this.howTobtn.TextColor = Color.White;
-            this.howTobtn.Font = this.Content.Load<SpriteFont>("fnt/score18");
+            this.backBtn.TextColor = Color.White;
+            this.backBtn.Font = this.Content.Load<SpriteFont>("fnt/score18");
         }
 
         public override void HandleInput(InputHelper input)
@@ -112,12 +112,12 @@ namespace zaldeZo.Scenes
                 // Return so the buttons are not processed in the same frame as the switch.
                 return;
             }
-            this.howTobtn.HandleInput(input);
+            this.backBtn.HandleInput(input);
             this.Rewardbtn.HandleInput(input);
 
 
             // Acting on Released means a press that slides off the button does nothing.
-            if (this.howTobtn.State == BtnState.Released)
+            if (this.backBtn.State == BtnState.Released)
             {
                 ScreenSwitch.Load(base.ScreenManager, false, new PlayerIndex?(PlayerIndex.One), new Scene[]
                 {
@@ -140,7 +140,7 @@ namespace zaldeZo.Scenes
         public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);
-            this.howTobtn.Update(gameTime);
+            this.backBtn.Update(gameTime);
             this.Rewardbtn.Update(gameTime);
 
         }
@@ -185,7 +185,7 @@ namespace zaldeZo.Scenes
             spriteBatch.DrawStringCenterInRectangle(this.InstrMsgFont, this.instrTxt2, this.instr2Rect, Color.Black);
 
             // Back is drawn last and in every state, so there is always a way out.
-            this.howTobtn.Draw(spriteBatch);
+            this.backBtn.Draw(spriteBatch);
 
             spriteBatch.End();
         }
@@ -204,7 +204,7 @@ namespace zaldeZo.Scenes
         Sprite2D btnSprite;
         Rectangle menuPos1; // reward
         Rectangle menuPos2;  // btn back
-        ImageButton howTobtn;
+        ImageButton backBtn;
         ImageButton Rewardbtn;
 
         // Background

@@ -128,8 +128,8 @@ namespace zaldeZo.Gui.Layout
 
             // Grid index to pixels: with 480-wide pages, page (2, 0) starts at x = 960. Pages.Add
             // throws if a page already exists at the same grid point.
-            ScrollPane plane = new ScrollPane(view, x * Screen.Width, y * Screen.Height, Screen.Width, Screen.Height);
-            Pages.Add(new Point(x, y), plane);
+            ScrollPane pane = new ScrollPane(view, x * Screen.Width, y * Screen.Height, Screen.Width, Screen.Height);
+            Pages.Add(new Point(x, y), pane);
 
             // States and positions are refreshed right away, so a page added before the first
             // Update already has a state and an on-screen rectangle.
@@ -456,10 +456,10 @@ namespace zaldeZo.Gui.Layout
         /// </summary>
         private void FireScrollMaxLeft()
         {
-            foreach (ScrollPane plane in Pages.Values)
+            foreach (ScrollPane pane in Pages.Values)
             {
-                if (plane.State == SwipePaneState.Loaded)
-                    plane.View.ScrollMaxLeft();
+                if (pane.State == SwipePaneState.Loaded)
+                    pane.View.ScrollMaxLeft();
             }
         }
         /// <summary>
@@ -467,10 +467,10 @@ namespace zaldeZo.Gui.Layout
         /// </summary>
         private void FireScrollMaxRight()
         {
-            foreach (ScrollPane plane in Pages.Values)
+            foreach (ScrollPane pane in Pages.Values)
             {
-                if (plane.State == SwipePaneState.Loaded)
-                    plane.View.ScrollMaxRight();
+                if (pane.State == SwipePaneState.Loaded)
+                    pane.View.ScrollMaxRight();
             }
         }
         #endregion//
@@ -496,11 +496,11 @@ namespace zaldeZo.Gui.Layout
         /// </summary>
         private void UpdatePagePosition()
         {
-            foreach (ScrollPane plane in Pages.Values)
+            foreach (ScrollPane pane in Pages.Values)
             {
                 // Every page gets the same offset added to its own origin, so the whole grid moves
                 // as one.
-                plane.UpdatePosition(DX, DY);
+                pane.UpdatePosition(DX, DY);
             }
         }
         #endregion//

@@ -22,7 +22,7 @@ namespace zaldeZo.Scenes.Menus
 	{
 		ContentManager Content;
 
-		SpriteFont Font16;
+		SpriteFont Font18;
 		SpriteFont TitleFont;
 		FireworksAnimation Fireworks;
 		
@@ -52,7 +52,7 @@ namespace zaldeZo.Scenes.Menus
 			BgSpr = SharAtlasManager.GetSprite("background");
 			// The tinted background is drawn first, then the untinted border on top.
 			BorderSprite = SharAtlasManager.GetSprite("border");
-			Font16 = Content.Load<SpriteFont>("fnt/score18");
+			Font18 = Content.Load<SpriteFont>("fnt/score18");
 			TitleFont = Content.Load<SpriteFont>("fnt/score32");
 			Fireworks = new FireworksAnimation();
 			Fireworks.LoadContent(Content);
@@ -86,7 +86,7 @@ namespace zaldeZo.Scenes.Menus
 			spriteBatch.Draw(BgSpr, BgImgRect, zaldeZo.Gui.join.LevelManagement.Constant.Maincolors[ColorIndex]);
 			spriteBatch.Draw(BorderSprite, BgImgRect, Color.White);	
 			spriteBatch.DrawStringCenterInRectangle(TitleFont, Msg1, EndMsgHeading, Color.Black);
-			spriteBatch.DrawStringCenterInRectangle(Font16, Msg2, EndMsgTxtRect, Color.Black);
+			spriteBatch.DrawStringCenterInRectangle(Font18, Msg2, EndMsgTxtRect, Color.Black);
 									
 			Fireworks.Draw(spriteBatch);			
 

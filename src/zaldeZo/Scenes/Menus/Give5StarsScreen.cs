@@ -26,7 +26,7 @@ namespace zaldeZo.Scenes.Menus
 
         ContentManager Content;
 
-        SpriteFont Font16;
+        SpriteFont Font18;
         SpriteFont TitleFont;
 
         Rectangle BgImgRect = new Rectangle(0, 0, Globals.SCR_WIDTH, Globals.SCR_HEIGHT);
@@ -72,7 +72,7 @@ namespace zaldeZo.Scenes.Menus
             BgSpr = AtlasManager.SharAtlasManager.GetSprite("background");
             BrdSpr = AtlasManager.SharAtlasManager.GetSprite("border");
             StarSpr = AtlasManager.SharAtlasManager.GetSprite("rateit");
-            Font16 = Content.Load<SpriteFont>("fnt/score18");
+            Font18 = Content.Load<SpriteFont>("fnt/score18");
             TitleFont = Content.Load<SpriteFont>("fnt/score32");
         }
 
@@ -168,7 +168,7 @@ namespace zaldeZo.Scenes.Menus
             sb.Draw(StarSpr, StarsImgRect, Color.Black);
 
             Tool.Utils.DrawStringCenterInRectangle(sb, TitleFont, Msg1, this.EndMsgHeading, Color.Black);
-            Tool.Utils.DrawStringCenterInRectangle(sb, Font16, Msg2, this.EndMsgTxtRect, Color.Black);
+            Tool.Utils.DrawStringCenterInRectangle(sb, Font18, Msg2, this.EndMsgTxtRect, Color.Black);
 
             sb.End();
 

@@ -37,7 +37,7 @@ namespace zaldeZo.Scenes.Menus
         Sprite2D lockSpr;
         Sprite2D BgSpr;
         Sprite2D borderSpr;
-        Sprite2D whiteText;
+        Sprite2D whiteTex;
 
         SpriteFont TitleFont;
         SpriteFont BtnFont;
@@ -62,7 +62,7 @@ namespace zaldeZo.Scenes.Menus
         public override void LoadContent(ContentManager Content)
         {
             BgSpr = SharAtlasManager.GetSprite("background");
-            whiteText = SharAtlasManager.GetSprite("White");
+            whiteTex = SharAtlasManager.GetSprite("White");
             borderSpr = SharAtlasManager.GetSprite("border");
             BtnFont = Content.Load<SpriteFont>("fnt/score32");
             MoreFnt = Content.Load<SpriteFont>("fnt/score18");
@@ -70,7 +70,7 @@ namespace zaldeZo.Scenes.Menus
             WorldStatus = DoodleData.GetWorldStatus(World);
             TitleFont = Content.Load<SpriteFont>("fnt/score32");
 
-            // The title is built from the first level number of this stage, World * LevelPerWorld,
+            // The title is built from the last level number of this stage, World * LevelPerWorld,
             // through Constant.GetStageIndex.
             Title = "Stage " + (Constant.GetStageIndex(World * Constant.LevelPerWorld)).ToString();
 
@@ -108,8 +108,8 @@ namespace zaldeZo.Scenes.Menus
                     {
                         StageButton stgButton = new StageButton();
                         stgButton.NumberInWorld = index + "";
-                        // This is the global level number. For example, with World 2 and 12 levels
-                        // per stage, index 1 becomes level 13.
+                        // This is the global level number. For example, with World 2 and 20 levels
+                        // per stage, index 1 becomes level 21.
                         stgButton.Number = ((World - 1) * Constant.LevelPerWorld) + index;
                         stgButton.Status = DoodleData.GetStatusForLevel(stgButton.Number);
                         // The grid has 4 columns with a 102px pitch and a 42px left margin,
@@ -236,14 +236,14 @@ namespace zaldeZo.Scenes.Menus
                     {
                         // Completed levels get a 40% white fill behind the button to set them
                         // apart from unlocked levels that are not yet played.
-                        sb.Draw(whiteText, stbtn.Position, Color.White * 0.4f);
+                        sb.Draw(whiteTex, stbtn.Position, Color.White * 0.4f);
                         sb.Draw(levelBgSpr, stbtn.Position, Color.White);
                         sb.Draw(GoodSpr, stbtn.PerfectPosition, Color.White);
                         sb.DrawStringCenterInRectangle(BtnFont, stbtn.NumberInWorld, stbtn.LabelPosition, Color.Black);
                     }
                     else if (stbtn.Status == LevelStatus.Perfect)
                     {
-                        sb.Draw(whiteText, stbtn.Position, Color.White * 0.4f);
+                        sb.Draw(whiteTex, stbtn.Position, Color.White * 0.4f);
                         sb.Draw(levelBgSpr, stbtn.Position, Color.White);
                         sb.Draw(perfectSpr, stbtn.PerfectPosition, Color.White);
                         sb.DrawStringCenterInRectangle(BtnFont, stbtn.NumberInWorld, stbtn.LabelPosition, Color.Black);

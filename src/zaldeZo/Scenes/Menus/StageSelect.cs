@@ -27,13 +27,13 @@ namespace zaldeZo.Scenes.Menus
         /// <summary>
         /// Stored from the constructor but not read anywhere in this class.
         /// </summary>
-        int Level;
+        int World;
 
         #endregion
 
-        public StageSelect(int level)
+        public StageSelect(int world)
         {
-            Level = level;
+            World = world;
             // HorizontalDrag and Hold are enabled in addition to Tap so the scroll view can page
             // by swiping.
             EnabledGestures = GestureType.Tap | GestureType.Hold | GestureType.HorizontalDrag;

@@ -29,7 +29,7 @@ namespace zaldeZo.Gui.join.LevelManagement
         private StarAnimation StarAnimation;
         private Path Path;
         private Sprite2D BgSprite;
-        private SpriteFont Font16;
+        private SpriteFont Font18;
         private SpriteFont TitleFont;
         private Sprite2D WhiteTex;
         private Sprite2D MsgBgSpr;
@@ -82,13 +82,13 @@ namespace zaldeZo.Gui.join.LevelManagement
             SwitchGameState(GameState.IPlay);
             dragStatus = new DragStatus();
 
-            var lo = LevelStrings.GetLevelOrder();
+            var levelOrder = LevelStrings.GetLevelOrder();
             LevelData data = new LevelData();
             try
             {
                 // The level order list is 1-based; for level 3 the entry at index 2 is read, and
                 // "Level12" becomes data set 12.
-                LevelFileName = lo.Levels[Level-1] ?? "";
+                LevelFileName = levelOrder.Levels[Level-1] ?? "";
                 data = LevelStrings.GetLevelData(Convert.ToInt32(LevelFileName.Replace("Level", "")));
             }
             catch (Exception)
@@ -106,11 +106,11 @@ namespace zaldeZo.Gui.join.LevelManagement
             else
                 DemoAvailable = false;
 
-            // With 10 levels per world, level 23 shows its position as (23 - 1) % 10 + 1 = 3
+            // With 20 levels per world, level 23 shows its position as (23 - 1) % 20 + 1 = 3
             // within its stage.
             StageLabel = "Stage " + Constant.GetStageIndex(Level) + " - " + ((Level - 1) % Constant.LevelPerWorld + 1);
 
-            Font16 = Content.Load<SpriteFont>("fnt/score18");
+            Font18 = Content.Load<SpriteFont>("fnt/score18");
             TitleFont = Content.Load<SpriteFont>("fnt/score32");
             WhiteTex = SharAtlasManager.GetSprite("White");
             MsgBgSpr = SharAtlasManager.GetSprite("panel");
@@ -134,9 +134,9 @@ namespace zaldeZo.Gui.join.LevelManagement
             Stars = new List<PickUp>();
             foreach (var star in StarData)
             {
-                var p = new PickUp(_gridForm.CaseLocation(star.X, star.Y));
-                p.Initialise(Content, Level);
-                Stars.Add(p);
+                var pickUp = new PickUp(_gridForm.CaseLocation(star.X, star.Y));
+                pickUp.Initialise(Content, Level);
+                Stars.Add(pickUp);
             }
 
             // The animation is sized to the full star count before any star is collected.
@@ -150,12 +150,12 @@ namespace zaldeZo.Gui.join.LevelManagement
         /// <summary>
         /// Repeated requests for the current state do nothing, so the advert is shown once per win.
         /// </summary>
-        private void SwitchGameState(GameState p)
+        private void SwitchGameState(GameState state)
         {
-            if (GameState == p)
+            if (GameState == state)
                 return;
             
-            GameState = p;
+            GameState = state;
 
             if (GameState == GameState.IWin)
                 Advert();
@@ -308,8 +308,8 @@ namespace zaldeZo.Gui.join.LevelManagement
                 // 480x800 game space.
                 if (touchCollection.Count > 0)
                 {
-                    var t = touchCollection[0];
-                    inputVec = TouchPortScaler.InputLocationScale(t.Position);
+                    var touch = touchCollection[0];
+                    inputVec = TouchPortScaler.InputLocationScale(touch.Position);
                 }
 
                 Finger = CreateFingerCircle((int) inputVec.X, (int) inputVec.Y);
@@ -386,14 +386,14 @@ namespace zaldeZo.Gui.join.LevelManagement
                             DoodleData.SaveScoreForLevel(Level, LevelStatus.WellDone);
                         }
 
-                        int w = Constant.LevelToWorld(Level);
+                        int world = Constant.LevelToWorld(Level);
                         // Worlds above 8 are never unlocked; the next world opens only once every
                         // level of this world has some status other than not played.
-                        if ((w < 8) && (DoodleData.GetWorldStatus(w+1) == WorldStatus.Lock))
+                        if ((world < 8) && (DoodleData.GetWorldStatus(world+1) == WorldStatus.Lock))
                         {
-                            int firstlvl = Constant.FirstLevelOfWorld(w);
-                            // The last level is exclusive: with 10 levels per world, levels first
-                            // to first + 9 are checked.
+                            int firstlvl = Constant.FirstLevelOfWorld(world);
+                            // The last level is exclusive: with 20 levels per world, levels first
+                            // to first + 19 are checked.
                             int lastlvl = firstlvl + Constant.LevelPerWorld;
                             bool allLevelPlayed = true;
                             for (int i = firstlvl; i < lastlvl; i++)
@@ -406,7 +406,7 @@ namespace zaldeZo.Gui.join.LevelManagement
                             }
                             if (allLevelPlayed == true)
                             {
-                                DoodleData.SaveWorldStatus(w+1, WorldStatus.Available);
+                                DoodleData.SaveWorldStatus(world+1, WorldStatus.Available);
                             }
                         }
                     }
@@ -537,12 +537,12 @@ namespace zaldeZo.Gui.join.LevelManagement
             if (Path.Points.Count == _gridForm.NbCaseValide)
             {
                 Utils.DrawStringCenterInRectangle(spriteBatch, TitleFont , "Great !!!" , EndMsgHeading, LevelEndMsgColor);
-                Utils.DrawStringCenterInRectangle(spriteBatch, Font16, endMsg1, EndMsgTxtRect, LevelEndMsgColor);
+                Utils.DrawStringCenterInRectangle(spriteBatch, Font18, endMsg1, EndMsgTxtRect, LevelEndMsgColor);
             }
             else
             {
                 Utils.DrawStringCenterInRectangle(spriteBatch, TitleFont , "Good", EndMsgHeading, LevelEndMsgColor);
-                Utils.DrawStringCenterInRectangle(spriteBatch, Font16, endMsg2, EndMsgTxtRect, LevelEndMsgColor);
+                Utils.DrawStringCenterInRectangle(spriteBatch, Font18, endMsg2, EndMsgTxtRect, LevelEndMsgColor);
             }
         }
 

@@ -29,7 +29,7 @@ namespace zaldeZo.Gui.join.Menus
         ContentManager Content;
         Texture2D Background;
         Texture2D borderImg;
-        SpriteFont Font16;
+        SpriteFont Font18;
         SpriteFont TitleFont;
         FireworksAnimation Fireworks;
         int ColorIndex;
@@ -67,7 +67,7 @@ namespace zaldeZo.Gui.join.Menus
 
             Background = Content.Load<Texture2D>("background");
             borderImg = Content.Load<Texture2D>("border");
-            Font16 = Content.Load<SpriteFont>("fnt/score18");
+            Font18 = Content.Load<SpriteFont>("fnt/score18");
             TitleFont = Content.Load<SpriteFont>("fnt/score32");
             Fireworks = new FireworksAnimation();
             Fireworks.LoadContent(Content);
@@ -148,7 +148,7 @@ namespace zaldeZo.Gui.join.Menus
             
 
             Utils.DrawStringCenterInRectangle(spriteBatch, TitleFont, Msg1, EndMsgHeading, Color.Black);
-            Utils.DrawStringCenterInRectangle(spriteBatch, Font16, Msg2, EndMsgTxtRect, Color.Black);
+            Utils.DrawStringCenterInRectangle(spriteBatch, Font18, Msg2, EndMsgTxtRect, Color.Black);
             // Fireworks are drawn last so they appear over the text.
             Fireworks.Draw(spriteBatch);
 

@@ -21,7 +21,7 @@ namespace zaldeZo.Gui.join.Menus
         private Texture2D borderImg;
         private Texture2D StarsImg;
 
-        private SpriteFont Font16;
+        private SpriteFont Font18;
         private SpriteFont TitleFont;
 
         private Rectangle BgImgRect = new Rectangle(0, 0, 480, 800);
@@ -66,7 +66,7 @@ namespace zaldeZo.Gui.join.Menus
             borderImg = Content.Load<Texture2D>("border");
             StarsImg = Content.Load<Texture2D>("rateit");
 
-            Font16 = Content.Load<SpriteFont>("fnt/score18");
+            Font18 = Content.Load<SpriteFont>("fnt/score18");
             TitleFont = Content.Load<SpriteFont>("fnt/score32");
         }
 
@@ -153,7 +153,7 @@ namespace zaldeZo.Gui.join.Menus
             spriteBatch.Draw(StarsImg, StarsImgRect, Color.Black);
             
             Tool.Utils.DrawStringCenterInRectangle(spriteBatch, TitleFont, Msg1, EndMsgHeading, Color.Black);
-            Tool.Utils.DrawStringCenterInRectangle(spriteBatch, Font16, Msg2, EndMsgTxtRect, Color.Black);
+            Tool.Utils.DrawStringCenterInRectangle(spriteBatch, Font18, Msg2, EndMsgTxtRect, Color.Black);
 
 
             spriteBatch.End();

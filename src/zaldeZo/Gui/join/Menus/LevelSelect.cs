@@ -87,8 +87,8 @@ namespace zaldeZo.Gui.join.Menus
             {
                 StageButton level = new StageButton();
                 level.NumberInWorld = "" + i;
-                // Global level number across worlds. For example, with 16 levels per world, world
-                // 2 button 1 is level 17.
+                // Global level number across worlds. For example, with 20 levels per world, world
+                // 2 button 1 is level 21.
                 level.Number = (World - 1) * Constant.LevelPerWorld + i;
                 level.Status = Storage.StorageManager.GetStatusForLevel(level.Number);
                 // Four columns on a 102 px pitch with 80 px buttons, starting at (42, 230). Button

@@ -18,11 +18,11 @@ namespace zaldeZo.Gui.join.Menus
         private ContentManager Content;
 
         private ScrollViewManager _scrollViewManager;
-        private int Level;
+        private int World;
 
-        public StageSelect(int level)
+        public StageSelect(int world)
         {
-            Level = level;
+            World = world;
 
             // Flick and FreeDrag are enabled alongside Tap so swiping between pages can be
             // reported. TouchPanel never reports a gesture type that is not enabled.
