@@ -91,11 +91,11 @@ namespace PRIROVEX.Storage
 					break;
 				}
 			}
-			int firstLevel = zaldeZo.Gui.join.LevelManagement.Constant.FirstLevelOfWorld(topWorld);
+			int firstLevel = Constant.FirstLevelOfWorld(topWorld);
 			int levelsDone = 0;
 			// Counts, from the first level of that world plus LevelPerWorld down to 1, the levels
 			// whose status is WellDone or Perfect.
-			for (int i = firstLevel + zaldeZo.Gui.join.LevelManagement.Constant.LevelPerWorld; i >= 1; i--)
+			for (int i = firstLevel + Constant.LevelPerWorld; i >= 1; i--)
 			{
 				LevelStatus statusForLevel = DoodleData.GetStatusForLevel(i);
 				if (statusForLevel >= LevelStatus.WellDone && statusForLevel <= LevelStatus.Perfect)

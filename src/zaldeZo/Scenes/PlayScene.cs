@@ -98,7 +98,7 @@ namespace zaldeZo.Scenes
 			// Back or Escape leaves for the stage select of the current level, and nothing else is
 			// handled in that frame.
 			if (input.HandleBackButton(ControllingPlayer, out p) || input.IsNewKeyPress(Keys.Escape)) {
-				ScreenSwitch.Load(ScreenManager, false, PlayerIndex.One, new StageSelect(zaldeZo.Gui.join.LevelManagement.Constant.LevelToWorld(_currentLevelManager.Level)));
+				ScreenSwitch.Load(ScreenManager, false, PlayerIndex.One, new StageSelect(Constant.LevelToWorld(_currentLevelManager.Level)));
 				return;
 			}
 			if (_currentLevelManager.DemoAvailable) {
@@ -227,7 +227,7 @@ namespace zaldeZo.Scenes
 						} else {
 							// If the next level's world is not available, the player goes to stage
 							// select for that world instead of sliding.
-							ScreenSwitch.Load(ScreenManager, false, PlayerIndex.One, new StageSelect(zaldeZo.Gui.join.LevelManagement.Constant.LevelToWorld(_nextLevelManager.Level)));
+							ScreenSwitch.Load(ScreenManager, false, PlayerIndex.One, new StageSelect(Constant.LevelToWorld(_nextLevelManager.Level)));
 						}
 					}
 				}
@@ -276,7 +276,7 @@ namespace zaldeZo.Scenes
 		/// A level counts as playable only when its whole world has Available status.
 		/// </summary>
 		public bool CheckLevelAvailable(int level) {
-			return DoodleData.GetWorldStatus(zaldeZo.Gui.join.LevelManagement.Constant.LevelToWorld(level)) == WorldStatus.Available;
+			return DoodleData.GetWorldStatus(Constant.LevelToWorld(level)) == WorldStatus.Available;
 		}
 		
 		public override void Dispose() {

@@ -34,7 +34,7 @@ namespace StarLine.Engine.Simulator
         /// <summary>
         /// Action à réaliser.
         /// </summary>
-        private System.Collections.Generic.List<SimulatedAction> Actions;
+        private List<SimulatedAction> Actions;
 
         /// <summary>
         /// Action en cours.
@@ -75,7 +75,7 @@ namespace StarLine.Engine.Simulator
         /// </summary>
         public void LoadContent(ContentManager Content)
         {
-            FingerSpr = PRIROVEX.AtlasManager.SharAtlasManager.GetSprite("pen");
+            FingerSpr = AtlasManager.SharAtlasManager.GetSprite("pen");
         }
 
         public bool IsActif()

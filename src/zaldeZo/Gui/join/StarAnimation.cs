@@ -25,7 +25,7 @@ namespace zaldeZo.Gui.join
         private Sprite2D CollectitbleSprite;
         public StarAnimation(int nbStar)
         {
-            this.FinalDestinations = new System.Collections.Generic.List<Rectangle>();
+            this.FinalDestinations = new List<Rectangle>();
             // Slots are 40 wide on a 50 px pitch centred on x 240. For 3 stars the total is 150,
             // so the slots start at x 165, 215 and 265.
             int totalWidth = 50 * nbStar;
@@ -44,7 +44,7 @@ namespace zaldeZo.Gui.join
         /// </summary>
         public void StartAnimForStar(PickUp pickUp)
         {
-            Rectangle destination = this.FinalDestinations.First<Rectangle>();
+            Rectangle destination = this.FinalDestinations.First();
             this.FinalDestinations.Remove(destination);
             this.MovingStars.Add(new MovingStar(pickUp, destination));
         }
