@@ -309,8 +309,7 @@ namespace PRIROVEX.Storage
         public static int? GetLastLoveAsk()
         {
             // A missing key yields 0, not null.
-            int? lastlove = loadInteger(KeyLastLoveAsk);
-            return lastlove;
+            return loadInteger(KeyLastLoveAsk);
 
         }
         public static void SetLastLoveAsk(int love)
@@ -329,10 +328,10 @@ namespace PRIROVEX.Storage
 
         public static DateTime GetAdsPauseTime()
         {
-            string tiome = loadString(K_nAd_timed);
-            if (tiome != null)
+            string time = loadString(K_nAd_timed);
+            if (time != null)
             {
-                return DateTime.ParseExact(tiome, FMT, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+                return DateTime.ParseExact(time, FMT, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
             }
             
                 // With no stored pause, the current time is returned.

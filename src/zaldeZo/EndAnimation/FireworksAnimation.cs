@@ -18,14 +18,12 @@ namespace zaldeZo.EndAnimation
         public static List<Color> FuseeColors;
         static FireworksAnimation()
         {
-            List<Color> Colors = new List<Color>();
-            Colors.Add(Color.White);
-            Colors.Add(Color.Gold);
-            Colors.Add(new Color(255, 51, 0));
-            Colors.Add(new Color(0, 204, 0));
-            Colors.Add(new Color(0, 153, 255));
-
-            FuseeColors = Colors;
+            FuseeColors = new List<Color>();
+            FuseeColors.Add(Color.White);
+            FuseeColors.Add(Color.Gold);
+            FuseeColors.Add(new Color(255, 51, 0));
+            FuseeColors.Add(new Color(0, 204, 0));
+            FuseeColors.Add(new Color(0, 153, 255));
            
         }
 

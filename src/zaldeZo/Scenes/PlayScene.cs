@@ -280,9 +280,8 @@ namespace zaldeZo.Scenes
 		}
 		
 		public override void Dispose() {
-			var content = Content;
-			if (content != null)
-				content.Dispose();
+			if (Content != null)
+				Content.Dispose();
 		
 			base.Dispose();
 		}
