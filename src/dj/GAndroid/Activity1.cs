@@ -52,16 +52,16 @@ namespace dj.GAndroid
             DisplayMetrics metrics = Resources.DisplayMetrics;
             // Game is sized to the full display in pixels, not the area left over after the
             // banner.
-            var gameend = new Game1(metrics.WidthPixels, metrics.HeightPixels);
+            var game = new Game1(metrics.WidthPixels, metrics.HeightPixels);
            
-            gameend.Run();
+            game.Run();
 
                      
             this.frameLayout = new FrameLayout(this);
 
             // The game's view is added first and the banner layout second, so the banner draws on
             // top of the game.
-            this.frameLayout.AddView((View)gameend.Services.GetService(typeof(View)));
+            this.frameLayout.AddView((View)game.Services.GetService(typeof(View)));
 
      
             this.frameLayout.AddView(bannerLayout);
